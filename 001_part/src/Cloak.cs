@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class Cloak : PowerUP
+{
+	void Start () {
+	
+	}
+
+	void Update () {
+	
+	}
+
+	protected override void hitByVehicle(Collider c) {
+		// Colliders without a Vehicle on the same object get nothing.
+		Vehicle v= (Vehicle)c.gameObject.GetComponent("Vehicle");
+		if (v != null) {
+			v.cloak();
+		}
+	}
+}
