@@ -1,0 +1,1 @@
+public enum ButtonType { OK, OK_CANCEL, CANCEL }

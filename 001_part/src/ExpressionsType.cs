@@ -1,0 +1,1 @@
+public enum ExpressionsType { ORDINARY, DEPRESSED, EXCITED, FRIGHTENED }
