@@ -42,3 +42,65 @@ public class StartUpTests : GameTest
 		Assert.True(Application.quitRequested);
 	}
 }
+
+public class TaskTests
+{
+	class Step : Task
+	{
+		readonly List<string> log;
+		readonly bool fails;
+		public Step(string name, List<string> log, bool fails = false) { this.name = name; this.log = log; this.fails = fails; }
+		public override void run()
+		{
+			log.Add(name);
+			if (fails) throw new System.InvalidOperationException(name);
+			complete();
+		}
+	}
+
+	[Fact]
+	public void ChildrenRunInOrderOrTogetherAndTheParentCompletesAfterAllOfThem()
+	{
+		var log = new List<string>();
+		var root = new Task { name = "root", taskCompleteDelegate = t => log.Add("done " + t.name) };
+		var group = new Task { name = "group" };
+		group.addTaskParallelly(new Step("p1", log));
+		group.addTaskParallelly(new Step("p2", log));
+		root.addTask(new Step("first", log));
+		root.addTask(group);
+		root.addTask(new Step("last", log));
+		root.start();
+		Assert.Equal(new[] { "first", "p1", "p2", "last", "done root" }, log);
+	}
+
+	[Fact]
+	public void AFailingChildReportsThroughTheErrorDelegatesAndStopsTheSequence()
+	{
+		var log = new List<string>();
+		var root = new Task { name = "root", taskCompleteDelegate = t => log.Add("done"), taskErrorDelegate = t => log.Add("error " + t.name) };
+		var bad = new Step("bad", log, true) { taskErrorDelegate = t => log.Add("error " + t.name) };
+		root.addTask(bad);
+		root.addTask(new Step("after", log));
+		root.start();
+		Assert.Equal(new[] { "bad", "error bad", "error root" }, log);
+	}
+}
+
+public class TitleTests : GameTest
+{
+	[Fact]
+	public void ANewPlayerSeesTheIntroBeforeTheGarageAndAReturningOneGoesStraightThere()
+	{
+		Load("Main");
+		Play("tap start", "run 3");
+		Assert.Equal("Animation", Application.loadedLevelName);
+		Assert.Contains(FlurryAgent.Instance.events, e => e.name == "fue");
+		Play("run 100", "tap next", "run 100", "tap next", "run 100", "tap next", "run 3");
+		Assert.Equal("Garage", Application.loadedLevelName);
+
+		Restart();
+		Load("Main");
+		Play("tap start", "run 3");
+		Assert.Equal("Garage", Application.loadedLevelName);
+	}
+}

@@ -1,5 +1,5 @@
 // Stand-in for Unity's Resources and TextAsset (UnityEngine). Reads the Resources folder beside the program:
-// "<path>.prefab" (the stand-in's own XML format, see the shared spec) gives a GameObject template that is not in
+// "<path>.prefab" (the stand-in's own XML format, see README.md) gives a GameObject template that is not in
 // the scene; any other "<path>.<ext>" gives a TextAsset. Loaded assets are cached per path.
 using System;
 using System.Collections;
