@@ -37,6 +37,8 @@ public static class Scenes
 		var c = Obj(name).AddComponent<Camera>();
 		c.orthographic = true;
 		c.orthographicSize = size;
+		// Behind the scene, looking along +z, so that nearer objects (dialogs) cover farther ones.
+		c.transform.position = new Vector3(0, 0, -20);
 		return c;
 	}
 

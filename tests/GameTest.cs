@@ -34,6 +34,9 @@ public abstract class GameTest : IDisposable
 		FlurryAgent.Instance = new FlurryAgent();
 		Everyplay.SharedInstance = new Everyplay();
 		GoogleIAB.testPurchaseSucceeds = false;
+		// A new process has no billing listeners left from the last one.
+		foreach (var e in typeof(GoogleIABManager).GetEvents())
+			typeof(GoogleIABManager).GetField(e.Name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		GoogleIAB.owned.Clear();
 		GoogleIAB.consumed.Clear();
 	}

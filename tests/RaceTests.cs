@@ -1,0 +1,206 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class RaceTests : GameTest
+{
+	static Engine car => Engine.instance;
+
+	static int Count(string name) => Object.FindObjectsOfType<Transform>().Count(t => t.name == name && t.gameObject.activeInHierarchy);
+
+	void Race(string scene = "Game1_1")
+	{
+		Load("Main");
+		Load(scene);
+	}
+
+	[Fact]
+	public void TheCarSpawnsWithItsSavedUpgradesOnTheGroundOfThePathAndIsRecorded()
+	{
+		Load("Main");
+		data.saveVehicleData("engine", 2, 2, data.coin);
+		data.saveVehicleData("wheel", 1, 3, data.coin);
+		data.saveVehicleData("bumper", 1, 2, data.coin);
+		Restart();
+		Race();
+		Assert.Equal("vehicle_l1(Clone)", car.name);
+		Assert.Equal(620 * 1.1f, car.maxEngineTorque, 2);
+		Assert.Equal("lv1_wheel4", car.foreAnim.GetComponent<tk2dSprite>().spriteName);
+		Assert.Equal(new[] { false, false, true, false, false, false }, car.bumpers.Select(b => b.activeSelf));
+		var ground = GameObject.FindGameObjectsWithTag("Terrain").Single();
+		Assert.Equal("TerrainCreator", ground.transform.parent.name);
+		var nodes = GameObject.FindGameObjectsWithTag("PathNode").Select(n => (Vector2)n.transform.position);
+		Assert.Equal(nodes, ground.GetComponent<MeshCollider>().sharedMesh.vertices.Skip(16).Take(16).Select(v => (Vector2)v));
+		Assert.True(Everyplay.SharedInstance.IsRecording);
+	}
+
+	[Fact]
+	public void TorqueFollowsTheSpeedLimitAndTheControlsTurnTheCarOnlyInTheAir()
+	{
+		Race();
+		var rb = car.rigidbody;
+		Play("ground on", "run 1");
+		Assert.Equal(car.maxEngineTorque, car.fore.motorTorque);
+		rb.velocity = new Vector3(car.maxXSpeed + 1, 0, 0);
+		Play("run 1");
+		Assert.Equal(0, car.fore.motorTorque);
+		Play("hold A", "run 3");
+		Assert.Equal(Vector3.zero, rb.angularVelocity);
+		Play("ground off", "run 1");
+		float z = rb.angularVelocity.z;
+		Assert.True(z > 0.3f);
+		Play("release A", "hold D", "run 1", "release D");
+		Assert.True(rb.angularVelocity.z < z - 0.3f);
+	}
+
+	[Fact]
+	public void FuelRunsDownEachStepAndRunsOutWithOneNotice()
+	{
+		Race();
+		car.rigidbody.velocity = new Vector3(5, 0, 0);
+		float full = car.fuelPercentage();
+		Play("run 150");
+		Assert.Equal(full - 0.1f, car.fuelPercentage(), 4);
+		Assert.Equal(0, Count("OutOffUel(Clone)"));
+		Play("run 1400");
+		Assert.Equal(1, Count("OutOffUel(Clone)"));
+		Assert.Equal(0, car.fore.motorTorque);
+	}
+
+	[Fact]
+	public void ACoinAndAFullFlipInTheAirPayWithTheirTexts()
+	{
+		Race();
+		int coins = data.coin;
+		Play("ground on", "touch goldCoin");
+		Assert.Equal(coins + 10, data.coin);
+		Assert.Equal("+10", Text("t0"));
+		Assert.Null(Find("goldCoin"));
+		Play("ground off");
+		for (int i = 0; i < 16; i++) {
+			car.transform.rotation = Quaternion.Euler(0, 0, 30 * i);
+			car.rigidbody.velocity = new Vector3(20, 0, 0);
+			car.rigidbody.angularVelocity = new Vector3(0, 0, 5);
+			Play("run 1");
+		}
+		Assert.Equal(coins + 15, data.coin);
+		var reward = Object.FindObjectsOfType<flipRewards>().Single();
+		Assert.Equal("flip_5", reward.rewardSprite.spriteName);
+		Assert.Equal(5, reward.transform.localPosition.z);
+	}
+
+	/// Wins the race loaded, half-way along the track, with a coin.
+	void Win()
+	{
+		Play("ground on", "touch goldCoin");
+		car.transform.position = new Vector3(240, -12.5f, 0);
+		Play("run 1", "touch finish");
+		Assert.Equal(0, Count("WinDlg(Clone)"));
+		Play("run 50");
+		Assert.Equal(1, Count("WinDlg(Clone)"));
+	}
+
+	[Fact]
+	public void TheFinishLineSavesTheStageAndItsWinDialogReplaysGoesOnOrBackToTheMaps()
+	{
+		Load("Main");
+		data.guideStepIndex = 13;
+		Load("Game1_1");
+		Win();
+		Assert.Equal("Coins earned: 10", Text("gotCoin"));
+		Assert.Equal("Coins balance: 2,010", Text("allCoin"));
+		Assert.Equal("expressions_excited", Get<tk2dSprite>("WinDlg/expression").spriteName);
+		Assert.True(Get<AdMobPlugin>("AdMobPlugin").shown);
+		Assert.False(Everyplay.SharedInstance.IsRecording);
+		Assert.Contains(FlurryAgent.Instance.events, e => e.name == "lvl_win" && e.parameters["lvl"] == "Game1_1");
+		Play("tap next", "run 3");
+		Assert.Equal("Game1_2", Application.loadedLevelName);
+		Assert.True(Everyplay.SharedInstance.IsRecording);
+		Win();
+		Play("tap replay", "run 3");
+		Assert.Equal("Game1_2", Application.loadedLevelName);
+		Win();
+		Play("tap item", "run 3");
+		Assert.Equal("Garage", Application.loadedLevelName);
+		Assert.Single(Object.FindObjectsOfType<SelectMapDlg>());
+		Restart();
+		Load("Main");
+		Assert.True(data.smallMapIsUnlock(0, 1) && data.smallMapIsUnlock(0, 2));
+		Assert.False(data.smallMapIsUnlock(0, 3));
+		Assert.Equal(0.5f, data.getSmallMapHighScore(), 3);
+		Assert.Equal(2030, data.coin);
+	}
+
+	[Fact]
+	public void StallingCrashingOrFallingOpensTheFailDialog()
+	{
+		Race();
+		car.rigidbody.velocity = new Vector3(5, 0, 0);
+		Play("ground on", "run 150");
+		car.rigidbody.velocity = Vector3.zero;
+		Play("run 95");
+		Assert.False(GameManager.isGameFinished());
+		Play("run 60");
+		Assert.Equal(1, Count("FailUreDlg(Clone)"));
+		Assert.Equal("expressions_depressed", Get<tk2dSprite>("FailUreDlg/expression").spriteName);
+		Assert.NotNull(Find("guide13"));
+		Assert.False(Get<AdMobPlugin>("AdMobPlugin").shown);
+		Assert.Equal("lvl_fail", FlurryAgent.Instance.events.Last().name);
+
+		Load("Game1_1");
+		Play("ground on", "touch Terrain");
+		Assert.Equal(1, Count("Explosion(Clone)"));
+		Play("touch finish", "run 55");
+		Assert.Equal(1, Count("FailUreDlg(Clone)"));
+		Assert.Equal(0, Count("WinDlg(Clone)"));
+		Assert.False(data.smallMapIsUnlock(0, 1));
+
+		Load("Game1_1");
+		car.rigidbody.velocity = new Vector3(5, 0, 0);
+		car.transform.position = new Vector3(0, -41, 0);
+		Play("run 55");
+		Assert.Equal(1, Count("FailUreDlg(Clone)"));
+	}
+
+	[Fact]
+	public void WinningTheLastStageOfTheLastMapGoesToTheEnding()
+	{
+		Load("Main");
+		for (int i = 1; i < 10; i++) data.saveMapUnlockData(i);
+		data.currentMapIndex = 9;
+		data.currentSmallMapIndex = 3;
+		Load("Game10_4");
+		Play("ground on", "touch finish", "run 55");
+		Assert.Equal("Ending", Application.loadedLevelName);
+		Assert.True(data.mapIsSuccess(9));
+	}
+
+	[Fact]
+	public void PauseStopsTimeAndTheBackgroundUntilResumeAndItsGarageButtonLeaves()
+	{
+		Race();
+		car.rigidbody.velocity = new Vector3(20, 0, 0);
+		var uv = Get<MeshFilter>("midBG").mesh;
+		Play("ground on", "tap pause");
+		float fuel = car.fuelPercentage(), x = uv.uv[0].x;
+		var sound = Get<AudioSource>("car_audio_1(Clone)");
+		Play("run 10");
+		Assert.Equal(0, Time.timeScale);
+		Assert.Null(Find("pause"));
+		Assert.True(sound.mute);
+		Assert.Equal(fuel, car.fuelPercentage());
+		Assert.Equal(x, uv.uv[0].x);
+		Play("tap resumeBtn", "run 1");
+		Assert.Equal(1, Time.timeScale);
+		Assert.NotNull(Find("pause"));
+		Assert.Null(Find("TimeOutDlg(Clone)"));
+		Assert.False(sound.mute);
+		Assert.NotEqual(x, uv.uv[0].x);
+		Play("tap pause");
+		Assert.Single(Object.FindObjectsOfType<TimeOutDlg>());
+		Assert.Equal(0, Time.timeScale);
+		Play("tap garageBtn", "run 3");
+		Assert.Equal("Garage", Application.loadedLevelName);
+		Assert.Equal(1, Time.timeScale);
+	}
+}
