@@ -13,8 +13,6 @@ public interface IRageSpline
 public class RageSpline : MonoBehaviour, IRageSpline
 {
 	public List<Vector3> points = new List<Vector3>();
-	/// How often the (absent) mesh was asked to rebuild.
-	public int refreshCount;
 
 	public int GetPointCount() { return points.Count; }
 
@@ -22,5 +20,5 @@ public class RageSpline : MonoBehaviour, IRageSpline
 
 	public void SetPoint(int index, Vector3 position) { points[index] = position; }
 
-	public void RefreshMesh(bool refreshFillTriangulation, bool refreshNormals, bool refreshPhysics) { refreshCount++; }
+	public void RefreshMesh(bool refreshFillTriangulation, bool refreshNormals, bool refreshPhysics) { }
 }

@@ -17,7 +17,7 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>(), downs = new HashSet<KeyCode>(), ups = new HashSet<KeyCode>();
+		static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>(), downs = new HashSet<KeyCode>();
 		static readonly bool[] mouse = new bool[3], mouseDowns = new bool[3], mouseUps = new bool[3];
 
 		/// <summary>Settable by the host.</summary>
@@ -29,7 +29,6 @@ namespace UnityEngine
 
 		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return downs.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return ups.Contains(key); }
 		public static bool GetMouseButton(int button) { return mouse[button]; }
 		public static bool GetMouseButtonDown(int button) { return mouseDowns[button]; }
 		public static bool GetMouseButtonUp(int button) { return mouseUps[button]; }
@@ -37,7 +36,8 @@ namespace UnityEngine
 		/// <summary>Host side: holds or releases a key.</summary>
 		public static void SetKey(KeyCode key, bool down)
 		{
-			if (down ? keys.Add(key) : keys.Remove(key)) (down ? downs : ups).Add(key);
+			if (!down) keys.Remove(key);
+			else if (keys.Add(key)) downs.Add(key);
 		}
 		/// <summary>Host side: holds or releases a mouse button (0 left, 1 right, 2 middle).</summary>
 		public static void SetMouseButton(int button, bool down)
@@ -50,7 +50,6 @@ namespace UnityEngine
 		internal static void EndFrame()
 		{
 			downs.Clear();
-			ups.Clear();
 			Array.Clear(mouseDowns);
 			Array.Clear(mouseUps);
 		}

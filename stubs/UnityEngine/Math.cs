@@ -121,18 +121,10 @@ namespace UnityEngine
 
 		public static Matrix4x4 operator *(Matrix4x4 a, Matrix4x4 b) => new Matrix4x4(b.m * a.m);
 
-		public Matrix4x4 inverse { get { N.Matrix4x4.Invert(m, out N.Matrix4x4 r); return new Matrix4x4(r); } }
-
 		public Vector3 MultiplyPoint3x4(Vector3 p)
 		{
 			N.Vector3 r = N.Vector3.Transform(new N.Vector3(p.x, p.y, p.z), m);
 			return new Vector3(r.X, r.Y, r.Z);
-		}
-
-		public Vector3 MultiplyPoint(Vector3 p)
-		{
-			N.Vector4 r = N.Vector4.Transform(new N.Vector4(p.x, p.y, p.z, 1), m);
-			return new Vector3(r.X / r.W, r.Y / r.W, r.Z / r.W);
 		}
 	}
 

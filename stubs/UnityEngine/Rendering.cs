@@ -10,7 +10,6 @@ namespace UnityEngine
 		public Material() { }
 		public Material(Material source) { values = new Dictionary<string, object>(source.values); name = source.name; }
 		public void SetColor(string name, Color color) { values[name] = color; }
-		public Color GetColor(string name) => values.TryGetValue(name, out object v) ? (Color)v : default;
 		public void SetTexture(string name, Texture texture) { values[name] = texture; }
 		public Texture GetTexture(string name) => values.TryGetValue(name, out object v) ? (Texture)v : null;
 	}
@@ -95,8 +94,6 @@ namespace UnityEngine
 		public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
 		public void SetVertexCount(int count) { System.Array.Resize(ref points, count); }
 		public void SetPosition(int index, Vector3 position) { points[index] = position; }
-		public int positionCount => points.Length;
-		public Vector3 GetPosition(int index) => points[index];
 	}
 
 	public class GUIText : Behaviour
@@ -115,12 +112,10 @@ namespace UnityEngine
 		public float volume = 1, pitch = 1;
 		public bool mute, loop;
 		public bool isPlaying { get; private set; }
-		/// <summary>Stand-in only: the clip of the last Play or PlayOneShot.</summary>
-		public AudioClip lastClip { get; private set; }
 
-		public void Play() { isPlaying = true; lastClip = clip; }
+		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
-		public void PlayOneShot(AudioClip clip, float volumeScale = 1) { lastClip = clip; }
+		public void PlayOneShot(AudioClip clip, float volumeScale = 1) { }
 	}
 
 	/// <summary>Records the lines drawn (wire cubes as their 12 edges), in world space through matrix.</summary>
