@@ -173,6 +173,11 @@ public class RaceTests : GameTest
 		Play("ground on", "touch finish", "run 55");
 		Assert.Equal("Ending", Application.loadedLevelName);
 		Assert.True(data.mapIsSuccess(9));
+		// The game is beaten the first time only.
+		Assert.Single(FlurryAgent.Instance.events, e => e.name == "gameBeat");
+		Load("Game10_4");
+		Play("ground on", "touch finish", "run 55");
+		Assert.Single(FlurryAgent.Instance.events, e => e.name == "gameBeat");
 	}
 
 	[Fact]

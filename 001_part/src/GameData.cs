@@ -217,7 +217,7 @@ public class GameData {
 			this.saveSmallMapData(currentMapIndex, currentSmallMapIndex + 1);
 		}
 		else {
-			if(currentMapIndex == 9 && (string)mapList[currentMapIndex]["success"] == "no"){
+			if(currentMapIndex == 9 && (string)mapList[currentMapIndex]["success"] != "yes"){
 				FlurryAgent.Instance.logEvent("gameBeat");
 			}
 			mapList[currentMapIndex]["success"] = "yes";
