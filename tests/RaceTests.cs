@@ -107,6 +107,11 @@ public class RaceTests : GameTest
 		data.guideStepIndex = 13;
 		Load("Game1_1");
 		Win();
+		// The title shrinks from twice its size to its own over a second.
+		var title = Get<WinFailureDlg>("WinDlg(Clone)").title;
+		Assert.True(title.localScale.x > 1.5f);
+		Play("run 50");
+		Assert.Equal(1f, title.localScale.x, 3);
 		Assert.Equal("Coins earned: 10", Text("gotCoin"));
 		Assert.Equal("Coins balance: 2,010", Text("allCoin"));
 		Assert.Equal("expressions_excited", Get<tk2dSprite>("WinDlg/expression").spriteName);
