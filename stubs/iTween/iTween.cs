@@ -125,16 +125,9 @@ public class iTween : MonoBehaviour
 
 	void apply(float e)
 	{
-		object v;
-		if (from is Color) {
-			Color a = (Color)from, b = (Color)to;
-			v = new Color(a.r + (b.r - a.r) * e, a.g + (b.g - a.g) * e, a.b + (b.b - a.b) * e, a.a + (b.a - a.a) * e);
-		} else if (from is Vector3) {
-			Vector3 a = (Vector3)from, b = (Vector3)to;
-			v = new Vector3(a.x + (b.x - a.x) * e, a.y + (b.y - a.y) * e, a.z + (b.z - a.z) * e);
-		} else {
-			v = (float)from + ((float)to - (float)from) * e;
-		}
+		object v = from is Color ? Color.Lerp((Color)from, (Color)to, e)
+			: from is Vector3 ? (object)Vector3.Lerp((Vector3)from, (Vector3)to, e)
+			: Mathf.Lerp((float)from, (float)to, e);
 		switch (kind) {
 		case "move":
 			if (local) transform.localPosition = (Vector3)v;
