@@ -155,6 +155,8 @@ namespace UnityEngine
 		public Vector3 size { get { return extents * 2; } set { extents = value * 0.5f; } }
 		public Vector3 min => center - extents;
 		public Vector3 max => center + extents;
+		/// <summary>Corner i (0..7) of the box: bit 0 picks max x, bit 1 max y, bit 2 max z.</summary>
+		internal Vector3 Corner(int i) => center + Vector3.Scale(extents, new Vector3((i & 1) == 0 ? -1 : 1, (i & 2) == 0 ? -1 : 1, (i & 4) == 0 ? -1 : 1));
 
 		public void Encapsulate(Vector3 p)
 		{

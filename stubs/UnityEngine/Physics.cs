@@ -91,7 +91,7 @@ namespace UnityEngine
 				Bounds l = localBounds, b = default;
 				for (int i = 0; i < 8; i++)
 				{
-					Vector3 p = transform.TransformPoint(l.center + Vector3.Scale(l.extents, new Vector3((i & 1) == 0 ? -1 : 1, (i & 2) == 0 ? -1 : 1, (i & 4) == 0 ? -1 : 1)));
+					Vector3 p = transform.TransformPoint(l.Corner(i));
 					if (i == 0) b = new Bounds(p, Vector3.zero); else b.Encapsulate(p);
 				}
 				return b;

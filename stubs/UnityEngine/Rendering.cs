@@ -130,12 +130,10 @@ namespace UnityEngine
 
 		public static void DrawWireCube(Vector3 center, Vector3 size)
 		{
+			var box = new Bounds(center, size);
 			for (int i = 0; i < 8; i++)
 				for (int bit = 1; bit < 8; bit <<= 1)
-					if ((i & bit) == 0) DrawLine(corner(center, size, i), corner(center, size, i | bit));
+					if ((i & bit) == 0) DrawLine(box.Corner(i), box.Corner(i | bit));
 		}
-
-		static Vector3 corner(Vector3 c, Vector3 s, int i) =>
-			c + Vector3.Scale(s * 0.5f, new Vector3((i & 1) == 0 ? -1 : 1, (i & 2) == 0 ? -1 : 1, (i & 4) == 0 ? -1 : 1));
 	}
 }

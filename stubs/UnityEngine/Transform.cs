@@ -28,7 +28,7 @@ namespace UnityEngine
 			set { lr = p is null ? value : Quaternion.Inverse(p.rotation) * value; }
 		}
 		/// <summary>Product of the scales up the parents (rotation ignored).</summary>
-		public Vector3 lossyScale { get { return p is null ? ls : Mul(p.lossyScale, ls); } }
+		public Vector3 lossyScale { get { return p is null ? ls : Vector3.Scale(p.lossyScale, ls); } }
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
 
@@ -73,7 +73,7 @@ namespace UnityEngine
 
 		public Vector3 TransformPoint(Vector3 v)
 		{
-			v = lr * Mul(ls, v) + lp;
+			v = lr * Vector3.Scale(ls, v) + lp;
 			return p is null ? v : p.TransformPoint(v);
 		}
 		public Vector3 InverseTransformPoint(Vector3 v)
@@ -98,7 +98,6 @@ namespace UnityEngine
 			rotation = q * rotation;
 		}
 
-		static Vector3 Mul(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 		static Vector3 Div(Vector3 a, Vector3 b) { return new Vector3(a.x / b.x, a.y / b.y, a.z / b.z); }
 	}
 }
