@@ -37,9 +37,7 @@ namespace UnityEngine
 				if (c.Raycast(ray, out RaycastHit h, distance)) { hit = h; distance = h.distance; found = true; }
 			return found;
 		}
-		public static bool Raycast(Ray ray, float distance = Mathf.Infinity) => Raycast(ray, out _, distance);
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance = Mathf.Infinity) => Raycast(new Ray(origin, direction), out hit, distance);
-		public static bool Raycast(Vector3 origin, Vector3 direction, float distance = Mathf.Infinity) => Raycast(new Ray(origin, direction), out _, distance);
 
 		public static RaycastHit[] RaycastAll(Ray ray, float distance = Mathf.Infinity)
 		{
@@ -226,7 +224,6 @@ namespace UnityEngine
 		}
 
 		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) { velocity += change(force, mode); }
-		public void AddRelativeForce(Vector3 force, ForceMode mode = ForceMode.Force) => AddForce(transform.rotation * force, mode);
 		public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force) { angularVelocity += change(torque, mode); }
 		public void AddRelativeTorque(Vector3 torque, ForceMode mode = ForceMode.Force) => AddTorque(transform.rotation * torque, mode);
 		public void AddRelativeTorque(float x, float y, float z, ForceMode mode = ForceMode.Force) => AddRelativeTorque(new Vector3(x, y, z), mode);
