@@ -25,6 +25,7 @@ static class Program
 				Console.WriteLine("error: " + e);
 			}
 		}
+		Application.Quit();
 	}
 
 	internal static bool Command(string cmd, string arg)
@@ -50,6 +51,18 @@ static class Program
 				Input.SetKey(k, false);
 				PlayerLoop.Run(1);
 			}
+			break;
+		case "drag":
+			if (!int.TryParse(arg, out int dx)) return Error("drag needs a number");
+			Drag(dx);
+			break;
+		case "finger":
+			if (arg == "off") Input.touches = new Touch[0];
+			else if (Find(arg) is GameObject f) Input.touches = new[] { new Touch { position = Shows(f).WorldToScreenPoint(f.transform.position), phase = TouchPhase.Began } };
+			else return Error("no object " + arg);
+			break;
+		case "background": case "foreground":
+			foreach (var g in Active()) g.SendMessage("OnApplicationPause", cmd == "background", SendMessageOptions.DontRequireReceiver);
 			break;
 		case "run":
 			if (!int.TryParse(arg, out int n)) return Error("run needs a number");
@@ -96,21 +109,47 @@ static class Program
 		});
 	}
 
+	/// The left button down at the middle of the screen, moved dx pixels over 5 frames and let go; then 20 frames to settle.
+	static void Drag(int dx)
+	{
+		var middle = new Vector3(Screen.width / 2, Screen.height / 2, 0);
+		Input.mousePosition = middle;
+		Input.SetMouseButton(0, true);
+		PlayerLoop.Run(1);
+		for (int i = 1; i <= 5; i++) {
+			Input.mousePosition = middle + new Vector3(dx * i / 5f, 0, 0);
+			PlayerLoop.Run(1);
+		}
+		Input.SetMouseButton(0, false);
+		PlayerLoop.Run(20);
+	}
+
+	/// The camera that shows g: the nearest camera above it (the HUD's GUI camera), else the main camera.
+	static Camera Shows(GameObject g)
+	{
+		for (var t = g.transform; t != null; t = t.parent)
+			if (t.GetComponent<Camera>() is Camera c) return c;
+		return Camera.main;
+	}
+
 	static GameObject Vehicle()
 	{
 		return Active().FirstOrDefault(g => g.tag == "Vehicle");
 	}
 
-	/// A contact between the vehicle and o. On the vehicle's side the root and each of its parts with its own collider get the message.
+	/// A contact between the vehicle and o, unless o's collider is disabled. In a touch o gets one for each enabled collider
+	/// of the vehicle (root and parts). On the vehicle's side the root and each of its parts with its own collider get the message.
 	static void Contact(GameObject v, GameObject o, bool crash)
 	{
-		Collider vc = v.GetComponent<Collider>() ?? v.GetComponentsInChildren<Collider>().FirstOrDefault(), oc = o.GetComponent<Collider>();
-		var parts = v.GetComponentsInChildren<Collider>().Where(c => !(c is WheelCollider)).Select(c => c.gameObject).Prepend(v).Distinct().ToList();
+		Collider oc = o.GetComponent<Collider>();
+		if (oc != null && !oc.enabled) return;
+		var colliders = v.GetComponentsInChildren<Collider>().Where(c => c.enabled && !(c is WheelCollider)).ToList();
+		var parts = colliders.Select(c => c.gameObject).Prepend(v).Distinct().ToList();
 		if (crash) {
-			o.SendMessage("OnCollisionEnter", Hit(vc, v), SendMessageOptions.DontRequireReceiver);
+			o.SendMessage("OnCollisionEnter", Hit(v.GetComponent<Collider>() ?? colliders.FirstOrDefault(), v), SendMessageOptions.DontRequireReceiver);
 			foreach (var p in parts) p.SendMessage("OnCollisionEnter", Hit(oc, o), SendMessageOptions.DontRequireReceiver);
 		} else {
-			o.SendMessage("OnTriggerEnter", vc, SendMessageOptions.DontRequireReceiver);
+			foreach (var c in colliders) o.SendMessage("OnTriggerEnter", c, SendMessageOptions.DontRequireReceiver);
 			foreach (var p in parts) p.SendMessage("OnTriggerEnter", oc, SendMessageOptions.DontRequireReceiver);
 		}
 	}

@@ -132,7 +132,7 @@ public static class Scenes
 		onOff.offBtn = Button("soundOff", sound, sound, "clickOffBtn");
 	}
 
-	/// A race: a track of path nodes, one of each pick-up and obstacle, the finish line, the HUD.
+	/// A race: a track of path nodes, one of each pick-up and obstacle, roadside accessories and vegetation, the finish line, the HUD.
 	static void Race(string scene, GameObject cam)
 	{
 		var follow = cam.AddComponent<Camera_follow>();
@@ -167,6 +167,7 @@ public static class Scenes
 		var crate = Item("crate", "Crate");
 		crate.AddComponent<Rigidbody>();
 		crate.AddComponent<Crate>();
+		crate.AddComponent<AudioEffectHit>();
 		var bomb = Item("bomb").AddComponent<Bomb>();
 		bomb.radius = 50;
 		bomb.power = 1000;
@@ -175,13 +176,28 @@ public static class Scenes
 		var block = creature.AddComponent<roadBlocks>();
 		block.lvl = 1;
 		block.angularSpeed = 5;
+		Item("pit").AddComponent<EmptyColider>();
+		// Roadside accessories on the ground in view, recycled behind the camera and put down again ahead.
+		var accessories = Obj("AccessoryManager").AddComponent<AccessoryManager>();
+		for (int i = 0; i < 3; i++) {
+			var a = Obj("accessory" + (i + 1), null, 25 * i, Y(2));
+			a.AddComponent<MeshFilter>().mesh.bounds = new Bounds(new Vector3(0, 2, 0), new Vector3(4, 4, 0));
+			accessories.lastAccessory = a.AddComponent<Accessory>().gameObject;
+		}
+		// Vegetation that jumps ahead of the camera.
+		var vegetation = Obj("vegetation", cam).AddComponent<MoveVegetation>();
+		vegetation.veg1 = Obj("veg1", null, 100, Y(4));
+		vegetation.veg2 = Obj("veg2", null, 170, Y(6));
+		vegetation.veg3 = Obj("veg3", null, 240, Y(8));
 		var finish = Obj("finish", null, 480, Y(14), "FinishLine");
 		finish.AddComponent<RaceFinishLine>();
 		finish.AddComponent<BoxCollider>().size = new Vector3(2, 60, 30);
 		Obj("AdMobPlugin").AddComponent<AdMobPlugin>();
 		// The HUD: under "GUI Camera/Buttons" the controls, the fuel bar and the progress bar.
 		var gui = Cam("GUI Camera", 384).gameObject;
+		// In front of the GUI camera, so that a touch's ray from it finds the buttons.
 		var hud = Obj("Buttons", gui);
+		hud.transform.localPosition = new Vector3(0, 0, 10);
 		var race = Obj("RaceManager").AddComponent<RaceManager>();
 		race.hudElements = hud;
 		race.bgmanager = bg;

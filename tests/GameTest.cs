@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -20,6 +21,14 @@ public abstract class GameTest : IDisposable
 		Application.persistentDataPath = saveDir;
 		Application.levelBuilder = Scenes.Build;
 		Restart();
+	}
+
+	/// <summary>SimpleUtilty reads the main camera once a process: here, as in the program, the title's camera.</summary>
+	static GameTest()
+	{
+		var cam = new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+		cam.orthographicSize = 384;
+		RuntimeHelpers.RunClassConstructor(typeof(SimpleUtilty).TypeHandle);
 	}
 
 	/// <summary>As a new start of the program on the same save.</summary>

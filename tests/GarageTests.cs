@@ -105,17 +105,7 @@ public class GarageTests : GameTest
 	public void DraggingTheCarouselChangesTheVehicleAsTheArrowsDo()
 	{
 		Garage();
-		// Mouse down, a move of 50 of the carousel's units to the left, up (the units per pixel are the game's own).
-		float px = 50 / (SimpleUtilty.adjustMouse(new Vector3(1, 0, 0)).x - SimpleUtilty.adjustMouse(Vector3.zero).x);
-		Input.mousePosition = new Vector3(1000, 400, 0);
-		Input.SetMouseButton(0, true);
-		Play("run 1");
-		Input.mousePosition = new Vector3(1000 - px / 2, 400, 0);
-		Play("run 1");
-		Input.mousePosition = new Vector3(1000 - px, 400, 0);
-		Play("run 1");
-		Input.SetMouseButton(0, false);
-		Play("run 20");
+		Play("drag -440");
 		Assert.Equal(1, data.currentVehicleIndex);
 		Assert.True(Shown("buyVehicle") && Shown("left") && !Shown("play"));
 		Assert.Equal("3000", Text("buyVehicleCost"));

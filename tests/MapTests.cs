@@ -46,6 +46,8 @@ public class MapTests : GameTest
 		Play("tap unlock2");
 		Assert.Equal(1000, data.coin);
 		Assert.Null(Find("map2/lock"));
+		Play("drag -60", "tap map2", "run 3");
+		Assert.Equal("Game2_1", Application.loadedLevelName);
 		Restart();
 		Load("Garage");
 		Assert.True(data.mapIsUnlock(1) && data.smallMapIsUnlock(1, 0));
@@ -57,8 +59,7 @@ public class MapTests : GameTest
 	{
 		Load("Garage");
 		Play("tap play", "run 10");
-		Find("SelectMapDlg/Scroll").GetComponent<Scroll>().FloatToByIndex(1);
-		Play("run 10", "tap map2", "run 3");
+		Play("drag -60", "tap map2", "run 3");
 		Assert.Equal("Garage", Application.loadedLevelName);
 		Play("tap backBtn", "tap play", "run 10", "tap map1", "run 1");
 		Assert.Equal("Game1_1", Globe.loadName);

@@ -129,8 +129,8 @@ public class PickUpTests : GameTest
 		Play("run 1");
 		Assert.True(body.velocity.y < 0 && body.angularVelocity.z > 0);
 		prop.activeProp = false;
-		var spin = body.angularVelocity;
+		var spin = body.angularVelocity.z;
 		Play("run 2");
-		Assert.Equal(spin, body.angularVelocity);
+		Assert.True(body.angularVelocity.z < spin);
 	}
 }

@@ -76,17 +76,105 @@ public class RaceTests : GameTest
 		Assert.Equal(coins + 10, data.coin);
 		Assert.Equal("+10", Text("t0"));
 		Assert.Null(Find("goldCoin"));
-		Play("ground off");
-		for (int i = 0; i < 16; i++) {
-			car.transform.rotation = Quaternion.Euler(0, 0, 30 * i);
-			car.rigidbody.velocity = new Vector3(20, 0, 0);
-			car.rigidbody.angularVelocity = new Vector3(0, 0, 5);
-			Play("run 1");
-		}
+		// In the air after the nitro, two seconds of A turn the car over once; D turns it the other way.
+		Play("touch n2o", "ground off", "hold A", "run 100");
 		Assert.Equal(coins + 15, data.coin);
 		var reward = Object.FindObjectsOfType<flipRewards>().Single();
 		Assert.Equal("flip_5", reward.rewardSprite.spriteName);
 		Assert.Equal(5, reward.transform.localPosition.z);
+		float z = car.transform.eulerAngles.z;
+		Play("release A", "hold D", "run 30");
+		Assert.True((car.transform.eulerAngles.z - z + 360) % 360 > 180);
+	}
+
+	[Fact]
+	public void AFingerOnTheTurnButtonTurnsTheCarAsTheKeyDoes()
+	{
+		Race();
+		int coins = data.coin;
+		Play("ground on", "touch n2o", "ground off", "finger left", "run 100");
+		Assert.Equal(coins + 5, data.coin);
+		Assert.True(car.rotateLeft.touching);
+		Play("finger off", "run 1");
+		Assert.False(car.rotateLeft.touching);
+	}
+
+	[Fact]
+	public void ACoinAnimatesOnlyWhileTheCameraSeesIt()
+	{
+		Race();
+		var coin = new GameObject("spinningCoin");
+		coin.SetActive(false);
+		coin.AddComponent<MeshRenderer>();
+		var animator = coin.AddComponent<tk2dSpriteAnimator>();
+		coin.AddComponent<tk2dTileMapDemoCoin>().animator = animator;
+		coin.transform.position = car.transform.position;
+		coin.SetActive(true);
+		Assert.False(animator.enabled);
+		Play("run 1");
+		Assert.True(animator.enabled);
+		coin.transform.position += new Vector3(1000, 0, 0);
+		Play("run 1");
+		Assert.False(animator.enabled);
+	}
+
+	[Fact]
+	public void AnAudioPlayerLoopsItsMusicAndPlaysItsEffectOneShot()
+	{
+		Race();
+		var player = new GameObject("audioPlayer").AddComponent<AudioPlayer>();
+		var music = player.gameObject.AddComponent<AudioSource>();
+		player.lvl1 = new AudioClip();
+		player.lvl2 = new AudioClip();
+		player.bgmAudioSource = new GameObject("bgm").AddComponent<AudioSource>();
+		Play("run 1");
+		Assert.True(music.isPlaying && music.loop);
+		Assert.Same(player.lvl1, music.clip);
+		player.playSE();
+		Assert.Equal(new[] { player.lvl2 }, player.bgmAudioSource.oneShots);
+		Assert.Null(player.bgmAudioSource.clip);
+	}
+
+	static bool Playing(string sound) => Find(sound)?.GetComponent<AudioSource>().isPlaying == true;
+
+	[Fact]
+	public void EachColliderOfTheCarTouchesACreatureOnceAndObstaclesAnswerTheirContacts()
+	{
+		Race();
+		Play("ground on");
+		car.rigidbody.velocity = new Vector3(20, 0, 0);
+		Play("touch creature");
+		Assert.Equal(20 * (1 - car.collisionSpeedLoss), car.rigidbody.velocity.x, 3);
+		Assert.True(Playing("hit1"));
+		Play("touch creature");
+		Assert.Equal(20 * (1 - car.collisionSpeedLoss), car.rigidbody.velocity.x, 3);
+
+		Play("touch pit");
+		Assert.Equal("expressions_depressed", Get<tk2dSprite>("expressions").spriteName);
+		Race();
+		Play("crash crate");
+		Assert.True(Playing("hit1"));
+		Assert.Null(Find("crate"));
+	}
+
+	[Fact]
+	public void AccessoriesLeftBehindArePutDownAheadAndTheVegetationJumpsAhead()
+	{
+		Race();
+		var accessories = Object.FindObjectsOfType<Accessory>();
+		var vegetation = new[] { "veg1", "veg2", "veg3" }.Select(n => Find(n).transform).ToArray();
+		Play("ground on", "run 10");
+		Assert.Equal(new[] { 0f, 25, 50 }, accessories.Select(a => a.transform.position.x));
+		Assert.Equal(new[] { 100f, 170, 240 }, vegetation.Select(v => v.position.x));
+		Play("touch aHole", "run 50");
+		float x = car.transform.position.x;
+		Assert.All(accessories, a => {
+			var p = a.transform.position;
+			Assert.InRange(p.x, x, x + 80);
+			Assert.True(Physics.Raycast(p + Vector3.up * 100, Vector3.down, out RaycastHit hit));
+			Assert.Equal(p.y, hit.point.y, 3);
+		});
+		Assert.All(vegetation, v => Assert.True(v.position.x > x + 50));
 	}
 
 	/// Wins the race loaded, half-way along the track, with a coin.

@@ -38,8 +38,24 @@ public class StartUpTests : GameTest
 		Play("tap no", "run 1");
 		Assert.Empty(Object.FindObjectsOfType<QuitDlg>());
 		Assert.False(Application.quitRequested);
+		Assert.True(FlurryAgent.Instance.inSession);
 		Play("key Escape", "tap yes");
 		Assert.True(Application.quitRequested);
+		Assert.False(FlurryAgent.Instance.inSession);
+	}
+
+	[Fact]
+	public void TheBackgroundEndsTheAnalyticsSessionUntilTheForegroundAndPausesARace()
+	{
+		Load("Main");
+		Play("background");
+		Assert.False(FlurryAgent.Instance.inSession);
+		Play("foreground");
+		Assert.True(FlurryAgent.Instance.inSession);
+		Load("Game1_1");
+		Play("background", "foreground");
+		Assert.Equal(0, Time.timeScale);
+		Assert.Single(Object.FindObjectsOfType<TimeOutDlg>());
 	}
 }
 

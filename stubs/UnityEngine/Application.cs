@@ -45,7 +45,13 @@ namespace UnityEngine
 			loadOps.Add(op);
 			return op;
 		}
-		public static void Quit() { quitRequested = true; }
+		/// <summary>Sets quitRequested; the first time, every active scene object gets OnApplicationQuit.</summary>
+		public static void Quit()
+		{
+			if (quitRequested) return;
+			quitRequested = true;
+			foreach (var go in GameObject.all.ToArray()) go.SendMessage("OnApplicationQuit", null, SendMessageOptions.DontRequireReceiver);
+		}
 	}
 
 	/// <summary>Advanced by PlayerLoop: each frame lasts fixedDeltaTime * timeScale.</summary>

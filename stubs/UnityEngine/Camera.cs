@@ -28,6 +28,14 @@ namespace UnityEngine
 			return transform.position + transform.rotation * local;
 		}
 
+		/// <summary>The inverse of ScreenToWorldPoint: screen pixels, and z the distance along the forward axis.</summary>
+		public Vector3 WorldToScreenPoint(Vector3 p)
+		{
+			float h = orthographicSize, w = h * Screen.width / Screen.height;
+			Vector3 local = Quaternion.Inverse(transform.rotation) * (p - transform.position);
+			return new Vector3((local.x / w + 1) / 2 * Screen.width, (local.y / h + 1) / 2 * Screen.height, local.z);
+		}
+
 		/// <summary>From the screen point on the near plane along the camera's forward axis (orthographic).</summary>
 		public Ray ScreenPointToRay(Vector3 p)
 		{

@@ -1,5 +1,5 @@
 // Stand-in for Unity's Input (UnityEngine), KeyCode, Touch and TouchPhase. The host sets keys, mouse buttons,
-// the mouse position and touches; "down"/"up" flags last for the next frame run.
+// the mouse position and touches; "down"/"up" flags and a touch's Began phase last for the next frame run.
 using System;
 using System.Collections.Generic;
 
@@ -47,8 +47,10 @@ namespace UnityEngine
 			(down ? mouseDowns : mouseUps)[button] = true;
 		}
 
+		/// <summary>Down/up flags last one frame; a touch that began is stationary from the next frame on.</summary>
 		internal static void EndFrame()
 		{
+			for (int i = 0; i < touches.Length; i++) if (touches[i].phase == TouchPhase.Began) touches[i].phase = TouchPhase.Stationary;
 			downs.Clear();
 			Array.Clear(mouseDowns);
 			Array.Clear(mouseUps);

@@ -1,6 +1,6 @@
 // Stand-in for Unity's physics (UnityEngine): Physics queries, Ray, RaycastHit, colliders, Rigidbody, ForceMode, Collision.
 // No simulation: queries test enabled colliders' world bounds (mesh colliders their triangles), forces change velocities
-// for one fixed step, and contacts are delivered by the host.
+// for one fixed step, bodies turn by their angular velocity, and contacts are delivered by the host.
 using System;
 using System.Collections.Generic;
 
@@ -208,7 +208,8 @@ namespace UnityEngine
 
 	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
 
-	/// <summary>Holds its values; forces change velocity and angularVelocity for one fixed step (no position integration).</summary>
+	/// <summary>Holds its values; forces change velocity and angularVelocity for one fixed step; the body turns by its
+	/// angular velocity (no position integration).</summary>
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity, angularVelocity, centerOfMass;
@@ -221,6 +222,17 @@ namespace UnityEngine
 			if (mode == ForceMode.Force || mode == ForceMode.Acceleration) f *= Time.fixedDeltaTime;
 			if (mode == ForceMode.Force || mode == ForceMode.Impulse) f /= mass;
 			return f;
+		}
+
+		/// <summary>The physics step after FixedUpdate: turns each non-kinematic body by its angular velocity (radians a
+		/// second) over the fixed step, then damps that by angularDrag. Nothing moves otherwise.</summary>
+		internal static void Turn()
+		{
+			foreach (Rigidbody r in FindObjectsOfType<Rigidbody>()) if (!r.isKinematic) {
+				float a = r.angularVelocity.magnitude;
+				if (a > 0) r.transform.rotation = Quaternion.AngleAxis(a * Time.fixedDeltaTime * Mathf.Rad2Deg, r.angularVelocity / a) * r.transform.rotation;
+				r.angularVelocity *= Math.Max(0, 1 - r.angularDrag * Time.fixedDeltaTime);
+			}
 		}
 
 		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) { velocity += change(force, mode); }

@@ -21,8 +21,9 @@ namespace UnityEngine
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
 
-		/// <summary>Runs frames: Start for new behaviours, FixedUpdate (if timeScale > 0), Update, coroutines, invokes,
-		/// LateUpdate; then Input's down/up flags clear, pending destroys happen, then a pending level load.</summary>
+		/// <summary>Runs frames: Start for new behaviours, FixedUpdate and the bodies' turn (if timeScale > 0), Update,
+		/// coroutines, invokes, LateUpdate, the renderers' visibility messages; then Input's down/up flags clear (a
+		/// touch that began is stationary), pending destroys happen, then a pending level load.</summary>
 		public static void Run(int frames = 1)
 		{
 			for (int n = 0; n < frames; n++) {
@@ -34,12 +35,16 @@ namespace UnityEngine
 					m.started = true;
 					Call(m, "Start");
 				}
-				if (Time.timeScale > 0) Each("FixedUpdate");
+				if (Time.timeScale > 0) {
+					Each("FixedUpdate");
+					Rigidbody.Turn();
+				}
 				Each("Update");
 				foreach (var c in coroutines.ToArray()) if (Ready(c)) Step(c);
 				coroutines.RemoveAll(c => c.done);
 				foreach (var i in invokes.ToArray()) if (Due(i.at) && invokes.Remove(i) && i.m) Call(i.m, i.name);
 				Each("LateUpdate");
+				Renderer.CheckVisibility();
 				Input.EndFrame();
 				foreach (var d in doomed.ToArray()) if (Due(d.at) && doomed.Remove(d)) DestroyNow(d.o);
 				if (Application.pending != null) Load();

@@ -72,7 +72,24 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public Material sharedMaterial;
-		[System.NonSerialized] bool own;
+		[System.NonSerialized] bool own, visible;
+		/// <summary>Whether its position lies inside an enabled orthographic camera's view (checked after LateUpdate).</summary>
+		public bool isVisible => visible;
+
+		/// <summary>Sends OnBecameVisible/OnBecameInvisible to the object of each active renderer whose isVisible changed.</summary>
+		internal static void CheckVisibility()
+		{
+			Camera[] cams = System.Array.FindAll(FindObjectsOfType<Camera>(), c => c.enabled && c.orthographic);
+			foreach (Renderer r in FindObjectsOfType<Renderer>()) {
+				bool v = System.Array.Exists(cams, c => {
+					Vector3 s = c.WorldToScreenPoint(r.transform.position);
+					return s.x >= 0 && s.x <= Screen.width && s.y >= 0 && s.y <= Screen.height && s.z >= c.nearClipPlane && s.z <= c.farClipPlane;
+				});
+				if (v == r.visible) continue;
+				r.visible = v;
+				r.gameObject.SendMessage(v ? "OnBecameVisible" : "OnBecameInvisible", null, SendMessageOptions.DontRequireReceiver);
+			}
+		}
 		/// <summary>This renderer's own copy of its material (a blank one if it has none), made on first use as in Unity.</summary>
 		public Material material
 		{
@@ -105,17 +122,18 @@ namespace UnityEngine
 
 	public class AudioClip : Object { }
 
-	/// <summary>Records what it was told to play; isPlaying stays true until Stop.</summary>
+	/// <summary>Records what it was told to play; isPlaying stays true until Stop; oneShots keeps each clip played one-shot.</summary>
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
+		public readonly List<AudioClip> oneShots = new List<AudioClip>();
 		public float volume = 1, pitch = 1;
 		public bool mute, loop;
 		public bool isPlaying { get; private set; }
 
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
-		public void PlayOneShot(AudioClip clip, float volumeScale = 1) { }
+		public void PlayOneShot(AudioClip clip, float volumeScale = 1) { oneShots.Add(clip); }
 	}
 
 	/// <summary>Records the lines drawn (wire cubes as their 12 edges), in world space through matrix.</summary>
