@@ -182,7 +182,8 @@ public static class Scenes
 		for (int i = 0; i < 3; i++) {
 			var a = Obj("accessory" + (i + 1), null, 25 * i, Y(2));
 			a.AddComponent<MeshFilter>().mesh.bounds = new Bounds(new Vector3(0, 2, 0), new Vector3(4, 4, 0));
-			accessories.lastAccessory = a.AddComponent<Accessory>().gameObject;
+			a.AddComponent<Accessory>();
+			accessories.lastAccessory = a;
 		}
 		// Vegetation that jumps ahead of the camera.
 		var vegetation = Obj("vegetation", cam).AddComponent<MoveVegetation>();

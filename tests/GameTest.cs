@@ -80,5 +80,8 @@ public abstract class GameTest : IDisposable
 
 	protected static string Text(string name) => Get<tk2dTextMesh>(name).text;
 
+	/// <summary>Whether the sound source of that name is playing.</summary>
+	protected static bool Playing(string sound) => Find(sound)?.GetComponent<AudioSource>().isPlaying == true;
+
 	protected static GameData data => GameData.instance;
 }

@@ -5,8 +5,6 @@ public class PickUpTests : GameTest
 {
 	static Engine car => Engine.instance;
 
-	static bool PickUpSound() => Find("pickup_item")?.GetComponent<AudioSource>().isPlaying == true;
-
 	/// A race with the car rolling on the ground, so that it does not stall.
 	void Race()
 	{
@@ -21,10 +19,10 @@ public class PickUpTests : GameTest
 	{
 		Race();
 		Play("run 10");
-		Assert.False(PickUpSound());
+		Assert.False(Playing("pickup_item"));
 		Play("touch fuelTank");
 		Assert.Equal(1 - 1f / car.fuelCapacity, car.fuelPercentage(), 5);
-		Assert.True(PickUpSound());
+		Assert.True(Playing("pickup_item"));
 	}
 
 	[Fact]
@@ -103,7 +101,7 @@ public class PickUpTests : GameTest
 		Assert.Null(Find("bHole"));
 		Assert.NotEqual("expressions_excited", Get<tk2dSprite>("expressions").spriteName);
 		Assert.Equal(fuel - 1f / car.fuelCapacity, car.fuelPercentage(), 5);
-		Assert.False(PickUpSound());
+		Assert.False(Playing("pickup_item"));
 
 		data.saveSoundOdOff(true);
 		Race();

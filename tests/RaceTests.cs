@@ -135,8 +135,6 @@ public class RaceTests : GameTest
 		Assert.Null(player.bgmAudioSource.clip);
 	}
 
-	static bool Playing(string sound) => Find(sound)?.GetComponent<AudioSource>().isPlaying == true;
-
 	[Fact]
 	public void EachColliderOfTheCarTouchesACreatureOnceAndObstaclesAnswerTheirContacts()
 	{
