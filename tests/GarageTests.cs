@@ -115,6 +115,37 @@ public class GarageTests : GameTest
 	}
 
 	[Fact]
+	public void TheCarouselEnlargesItsCurrentCellAndKeepsItThroughTrialModeAndRemovals()
+	{
+		data.currentVehicleIndex = 9;
+		Garage();
+		Play("run 10");
+		var scroll = GameController.instance.selectVehicleScroll;
+		var cells = Enumerable.Range(0, 10).Select(scroll.GetCellByIndex).ToArray();
+		Assert.Equal(1.02f, cells[9].localScale.x, 2);
+		Assert.Equal(1f, cells[8].localScale.x);
+		float z = scroll.transform.localPosition.z;
+		scroll.setTotrialMode(true);
+		Assert.Equal(z - 50, scroll.transform.localPosition.z);
+		scroll.setTotrialMode(false);
+		Assert.Equal(z, scroll.transform.localPosition.z);
+		Assert.All(cells, c => Assert.Equal(0, c.localPosition.z));
+		// The last cell is current: a cell before it goes, and the current one keeps its cell.
+		Assert.True(scroll.RemoveCell(0));
+		Play("run 60");
+		Assert.Same(cells[9], scroll.GetCurrentCell());
+
+		// The first cell is current and the last one goes.
+		Restart();
+		Garage();
+		scroll = GameController.instance.selectVehicleScroll;
+		var first = scroll.GetCurrentCell();
+		Assert.True(scroll.RemoveCell(9));
+		Play("run 60");
+		Assert.Same(first, scroll.GetCurrentCell());
+	}
+
+	[Fact]
 	public void SoundOffAndOnFadeTheMenuMusicAndAreSaved()
 	{
 		Load("Garage");

@@ -30,7 +30,11 @@ public class RaceTests : GameTest
 		var ground = GameObject.FindGameObjectsWithTag("Terrain").Single();
 		Assert.Equal("TerrainCreator", ground.transform.parent.name);
 		var nodes = GameObject.FindGameObjectsWithTag("PathNode").Select(n => (Vector2)n.transform.position);
-		Assert.Equal(nodes, ground.GetComponent<MeshCollider>().sharedMesh.vertices.Skip(16).Take(16).Select(v => (Vector2)v));
+		var mesh = ground.GetComponent<MeshCollider>().sharedMesh;
+		Assert.Equal(nodes, mesh.vertices.Skip(16).Take(16).Select(v => (Vector2)v));
+		// Each triangle joins neighbouring nodes, and the road top reaches the last node.
+		Assert.All(mesh.triangles.Chunk(3), t => Assert.InRange(t.Max(v => v % 16) - t.Min(v => v % 16), 0, 1));
+		Assert.Contains(47, mesh.triangles);
 		Assert.True(Everyplay.SharedInstance.IsRecording);
 	}
 
@@ -51,6 +55,21 @@ public class RaceTests : GameTest
 		Assert.True(z > 0.3f);
 		Play("release A", "hold D", "run 1", "release D");
 		Assert.True(rb.angularVelocity.z < z - 0.3f);
+	}
+
+	[Fact]
+	public void ForTwoSecondsAfterALandingTheCarGetsBackTheSpeedItLoses()
+	{
+		Race();
+		car.rigidbody.velocity = new Vector3(10, 0, 0);
+		Play("ground off", "run 5", "ground on", "run 1");
+		car.rigidbody.velocity = new Vector3(6, 0, 0);
+		Play("run 1");
+		Assert.Equal(10, car.rigidbody.velocity.x);
+		Play("run 100");
+		car.rigidbody.velocity = new Vector3(6, 0, 0);
+		Play("run 1");
+		Assert.Equal(6, car.rigidbody.velocity.x);
 	}
 
 	[Fact]
@@ -136,6 +155,21 @@ public class RaceTests : GameTest
 	}
 
 	[Fact]
+	public void AShakingSplineShakesAroundItsOwnPoints()
+	{
+		Race();
+		var shape = new GameObject("shape");
+		var spline = shape.AddComponent<RageSpline>();
+		spline.points.AddRange(new[] { new Vector3(0, 0, 0), new Vector3(10, 5, 0) });
+		shape.AddComponent<Shake>().shakeSize = new Vector2(2, 2);
+		for (int i = 0; i < 50; i++) {
+			Play("run 1");
+			Assert.InRange(spline.points[1].x, 9, 11);
+			Assert.InRange(spline.points[1].y, 4, 6);
+		}
+	}
+
+	[Fact]
 	public void EachColliderOfTheCarTouchesACreatureOnceAndObstaclesAnswerTheirContacts()
 	{
 		Race();
@@ -153,6 +187,18 @@ public class RaceTests : GameTest
 		Play("crash crate");
 		Assert.True(Playing("hit1"));
 		Assert.Null(Find("crate"));
+
+		// The bomb bombs the crate near it, and leaves another fragile thing tagged Crate alone.
+		Race();
+		var box = new GameObject("box") { tag = "Crate" };
+		box.AddComponent<Rigidbody>();
+		box.AddComponent<BoxCollider>();
+		box.AddComponent<FragileObstacle>();
+		box.transform.position = Find("bomb").transform.position;
+		Play("touch bomb");
+		Assert.Equal(5, Find("crate").transform.position.z);
+		Assert.Equal(0, box.transform.position.z);
+		Assert.Null(Find("bomb"));
 	}
 
 	[Fact]

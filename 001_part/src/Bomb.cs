@@ -29,7 +29,7 @@ public class Bomb : FragileObstacle
 			if (hit.rigidbody != null && hit.tag == "Crate") {
 				hit.rigidbody.AddExplosionForce(power, explosionPos, radius, 3.0F); 
 
-				Crate c= (Crate)hit.gameObject.GetComponent("FragileObstacle");
+				Crate c= (Crate)hit.gameObject.GetComponent("Crate");
 				if (c != null) {
 					c.bombed();
 				}

@@ -461,7 +461,6 @@ public class Engine : MonoBehaviour {
 	
 	private void checkLanded() {
 		if (!usingN2O()) {
-			lastXSpeed = this.rigidbody.velocity.x;
 			if (flying()) {
 				lastFlyingTimestamp = Time.timeSinceLevelLoad;
 			} else {
@@ -478,6 +477,7 @@ public class Engine : MonoBehaviour {
 				}
 				
 			}
+			lastXSpeed = this.rigidbody.velocity.x;
 		}
 	}
 

@@ -22,9 +22,8 @@ public class GameManager : MonoBehaviour {
 		}
 	}
 	public static bool consumeCoin (int coins){
-		// The comparison is strict, so spending the whole balance fails. Zero or negative costs
-		// are refused.
-		if(playerCoin > coins && coins>0){
+		// The whole balance may be spent. Zero or negative costs are refused.
+		if(playerCoin >= coins && coins>0){
 			playerCoin -= coins;
 			SaveGame.SetInt("PlayerCoin", playerCoin);
 			return true;

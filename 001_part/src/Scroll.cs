@@ -69,14 +69,14 @@ public class Scroll : MonoBehaviour {
 
     /// <summary>
     /// Pushes the carousel back 50 on z and every cell except the current one a further 10, so only
-    /// the current cell stays in front.
+    /// the current cell stays in front; leaving trial mode moves them back.
     /// </summary>
     public void setTotrialMode(bool result){
         totrialMode = result;
-        transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y, transform.localPosition.z - 50);
+        transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y, transform.localPosition.z + (result ? -50 : 50));
         for (int i = 0; i < transform.childCount; ++i) {
             if (i != curIndex) {
-                transform.GetChild(i).localPosition = new Vector3(transform.GetChild(i).localPosition.x, transform.GetChild(i).localPosition.y, transform.GetChild(i).localPosition.z + 10);
+                transform.GetChild(i).localPosition = new Vector3(transform.GetChild(i).localPosition.x, transform.GetChild(i).localPosition.y, transform.GetChild(i).localPosition.z + (result ? 10 : -10));
             }
         }
     }
@@ -180,9 +180,12 @@ public class Scroll : MonoBehaviour {
         if (transform.childCount > 1) {
             // Removing the last cell slides every earlier cell one slot right. Otherwise every
             // later cell slides one slot left. Each cell takes its neighbour's old position and
-            // scale.
+            // scale. A first or last current cell has no neighbour to slide into its slot and
+            // keeps its own cell.
             if (transform.childCount - 1 == index) {
-                --curIndex;
+                if (curIndex > 0) {
+                    --curIndex;
+                }
                 s = index - 1;
                 for (; s >= 0; --s) {
                     Transform t = transform.GetChild(s);
@@ -225,7 +228,12 @@ public class Scroll : MonoBehaviour {
                     iTween.ScaleTo(t.gameObject, action);
                     scale = new Vector3(sca.x, sca.y, sca.z);
                 }
-                ++curIndex;
+                if (curIndex < transform.childCount - 1) {
+                    ++curIndex;
+                }
+                else {
+                    --curIndex;
+                }
             }
         }
 
@@ -547,7 +555,7 @@ public class Scroll : MonoBehaviour {
 
         // Moving left aims the target centre half a cell past zmPos. Moving right aims it at the
         // focus cell's right edge minus half a cell.
-        float distance = index < curIndex ? zmPos + cellLength / 2 - child.localPosition.x : zmPos + cellLength * zmProperty.Size - cellLength / 2 - child.localPosition.x;
+        float distance = index < curIndex ? zmPos + cellLength / 2f - child.localPosition.x : zmPos + cellLength * zmProperty.Size - cellLength / 2f - child.localPosition.x;
         isDiverting = false;
         isFloating = true;
         Hashtable action = new Hashtable();
@@ -673,7 +681,8 @@ public class Scroll : MonoBehaviour {
                     // Maps ratio 0.5..1 to lerp 0..1.
                     curCellLerp = (float)(ratio - 0.5) * 2f;
                 }
-                leftBorder += cellLength / 2 * scale ;
+                leftBorder += cellLength / 2f * scale ;
+                child.transform.localScale = new Vector3(scale, scale, child.transform.localScale.z);
                 child.transform.localPosition = new Vector3(leftBorder, child.transform.localPosition.y, (totrialMode && curIndex != i) ? 10 : 0);
                 // Each cell starts right after the previous one's scaled width plus border, so the
                 // layout depends on child order.

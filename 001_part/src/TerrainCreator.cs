@@ -181,17 +181,18 @@ public class TerrainCreator : MonoBehaviour
 
 		// build triangles
 		int[] newTriangles = new int[12*count-12];
-		// Each pass joins row i to row i+count. Over 2count-2 passes this covers the
-		// bottom-to-near wall and the near-to-far road top. Passes where i is the last index of a
-		// row link one row's end to the next row's start.
+		// Each pass joins vertex v of one row to v+count of the next. Over 2count-2 passes this
+		// covers the bottom-to-near wall and the near-to-far road top; v skips the bottom row's
+		// last vertex, which has no next node to join.
 		for(i=0; i<2*count-2; i++)
 		{
-			newTriangles[6*i] = i;
-			newTriangles[6*i+1] = i+count;
-			newTriangles[6*i+2] = i+count+1;
-			newTriangles[6*i+3] = i;
-			newTriangles[6*i+4] = i+count+1;
-			newTriangles[6*i+5] = i+1;
+			int v = i < count-1 ? i : i+1;
+			newTriangles[6*i] = v;
+			newTriangles[6*i+1] = v+count;
+			newTriangles[6*i+2] = v+count+1;
+			newTriangles[6*i+3] = v;
+			newTriangles[6*i+4] = v+count+1;
+			newTriangles[6*i+5] = v+1;
 		}
 
 		mesh.vertices = newVertices;
