@@ -33,81 +33,81 @@ public class GameData {
 		this.guideStepIndex = SaveGame.GetInt("guideStep");
 
 		this.coin = SaveGame.GetInt("coin");
-		string result = SaveGame.GetString("vehicles");
-		Hashtable hashtable = (Hashtable)MiniJSON.jsonDecode(result);
+		string vehiclesJson = SaveGame.GetString("vehicles");
+		Hashtable savedVehicles = (Hashtable)MiniJSON.jsonDecode(vehiclesJson);
 		Debug.Log("coin "+coin);
-		Debug.Log(result);
-		Debug.Log(hashtable["count"]);
-		int num = int.Parse(hashtable["count"].ToString());
-		this.vehicleTable["count"] = num;
-		string text;
-		for (int i = 0; i < num; i++) {
-			text = "vehicle_"+i;
-			string value = (string)hashtable [text];
-			this.vehicleTable [text] = value;
-			Hashtable hashtable2 = (Hashtable)MiniJSON.jsonDecode (value);
-			Hashtable hashtable3 = new Hashtable ();
-			if (hashtable2 != null) {
-				hashtable3 ["engine"] = hashtable2 ["engine"];
-				hashtable3 ["wheel"] = hashtable2 ["wheel"];
-				hashtable3 ["bumper"] = hashtable2 ["bumper"];
-				hashtable3 ["suspension"] = hashtable2 ["suspension"];
-				hashtable3 ["oiltank"] = hashtable2 ["oiltank"];
-				hashtable3 ["body"] = hashtable2 ["body"];
-				hashtable3 ["lock"] = hashtable2 ["lock"];
-				hashtable3 ["engine_png"] = hashtable2 ["engine_png"];
-				hashtable3 ["wheel_png"] = hashtable2 ["wheel_png"];
-				hashtable3 ["bumper_png"] = hashtable2 ["bumper_png"];
-				hashtable3 ["suspension_png"] = hashtable2 ["suspension_png"];
-				hashtable3 ["oiltank_png"] = hashtable2 ["oiltank_png"];
-				hashtable3 ["body"] = hashtable2 ["body"];
-				hashtable3 ["lock"] = hashtable2 ["lock"];
+		Debug.Log(vehiclesJson);
+		Debug.Log(savedVehicles["count"]);
+		int vehicleCount = int.Parse(savedVehicles["count"].ToString());
+		this.vehicleTable["count"] = vehicleCount;
+		string key;
+		for (int i = 0; i < vehicleCount; i++) {
+			key = "vehicle_"+i;
+			string value = (string)savedVehicles [key];
+			this.vehicleTable [key] = value;
+			Hashtable savedVehicle = (Hashtable)MiniJSON.jsonDecode (value);
+			Hashtable vehicle = new Hashtable ();
+			if (savedVehicle != null) {
+				vehicle ["engine"] = savedVehicle ["engine"];
+				vehicle ["wheel"] = savedVehicle ["wheel"];
+				vehicle ["bumper"] = savedVehicle ["bumper"];
+				vehicle ["suspension"] = savedVehicle ["suspension"];
+				vehicle ["oiltank"] = savedVehicle ["oiltank"];
+				vehicle ["body"] = savedVehicle ["body"];
+				vehicle ["lock"] = savedVehicle ["lock"];
+				vehicle ["engine_png"] = savedVehicle ["engine_png"];
+				vehicle ["wheel_png"] = savedVehicle ["wheel_png"];
+				vehicle ["bumper_png"] = savedVehicle ["bumper_png"];
+				vehicle ["suspension_png"] = savedVehicle ["suspension_png"];
+				vehicle ["oiltank_png"] = savedVehicle ["oiltank_png"];
+				vehicle ["body"] = savedVehicle ["body"];
+				vehicle ["lock"] = savedVehicle ["lock"];
 			}
 			else{
-				hashtable3 ["engine"] = 0;
-				hashtable3 ["wheel"] = 0;
-				hashtable3 ["bumper"] = 0;
-				hashtable3 ["suspension"] = 0;
-				hashtable3 ["oiltank"] = 0;
-				hashtable3 ["body"] = i;
-				hashtable3 ["engine_png"] = 0;
-				hashtable3 ["wheel_png"] = 0;
-				hashtable3 ["bumper_png"] = 0;
-				hashtable3 ["suspension_png"] = 0;
-				hashtable3 ["oiltank_png"] = 0;
+				vehicle ["engine"] = 0;
+				vehicle ["wheel"] = 0;
+				vehicle ["bumper"] = 0;
+				vehicle ["suspension"] = 0;
+				vehicle ["oiltank"] = 0;
+				vehicle ["body"] = i;
+				vehicle ["engine_png"] = 0;
+				vehicle ["wheel_png"] = 0;
+				vehicle ["bumper_png"] = 0;
+				vehicle ["suspension_png"] = 0;
+				vehicle ["oiltank_png"] = 0;
 				if(i == 0){
-					hashtable3 ["lock"] = "no";
+					vehicle ["lock"] = "no";
 				}
 				else{
-					hashtable3 ["lock"] = "yes";
+					vehicle ["lock"] = "yes";
 				}
 			}
-			this.vehicleList.Add (hashtable3);
+			this.vehicleList.Add (vehicle);
 		}
 
-		string result2 = SaveGame.GetString("map");
-		Hashtable hashtable4 = (Hashtable)MiniJSON.jsonDecode(result2);
-		int num2 = 0;
-		if (hashtable4 != null) {
-			num2 = int.Parse (hashtable4 ["count"].ToString ());
+		string mapsJson = SaveGame.GetString("map");
+		Hashtable savedMaps = (Hashtable)MiniJSON.jsonDecode(mapsJson);
+		int mapCount = 0;
+		if (savedMaps != null) {
+			mapCount = int.Parse (savedMaps ["count"].ToString ());
 		}
-		this.map["count"] = num2;
-		for (int j = 0; j < num2; j++) {
-			text = "map_"+j;
-			string value = (string)hashtable4 [text];
-			this.map [text] = value;
-			Hashtable hashtable5 = (Hashtable)MiniJSON.jsonDecode (value);
-			Hashtable hashtable6 = new Hashtable ();
-			hashtable6 ["unlock"] = hashtable5 ["unlock"];
-			hashtable6 ["success"] = hashtable5 ["success"];
+		this.map["count"] = mapCount;
+		for (int j = 0; j < mapCount; j++) {
+			key = "map_"+j;
+			string value = (string)savedMaps [key];
+			this.map [key] = value;
+			Hashtable savedMap = (Hashtable)MiniJSON.jsonDecode (value);
+			Hashtable mapData = new Hashtable ();
+			mapData ["unlock"] = savedMap ["unlock"];
+			mapData ["success"] = savedMap ["success"];
 			for(int k= 0; k < 4; k++){
-				text = "smallUnlock_"+j+"_"+k;
-				hashtable6 [text] = hashtable5 [text];
+				key = "smallUnlock_"+j+"_"+k;
+				mapData [key] = savedMap [key];
 
-				text = "highScore_" + j + "_" + k;
-				hashtable6[text] = hashtable5[text];
+				key = "highScore_" + j + "_" + k;
+				mapData[key] = savedMap[key];
 			}
-			this.mapList.Add (hashtable6);
+			this.mapList.Add (mapData);
 		}
 
 		string sound = SaveGame.GetString("sound");
@@ -121,9 +121,8 @@ public class GameData {
 
 	public bool mapIsUnlock(int index){
 		try{
-			string unlockField = "unlock";
-			if(index < int.Parse(this.map["count"].ToString()) && (Hashtable)this.mapList[index] != null
-				&& "yes" == ((Hashtable)this.mapList[index])[unlockField].ToString()){
+			if(index < int.Parse(this.map["count"].ToString()) && this.mapList[index] != null
+				&& "yes" == this.mapList[index]["unlock"].ToString()){
 				return true;
 			}
 			else{
@@ -138,9 +137,8 @@ public class GameData {
 	public bool mapIsSuccess(int index){
 
 		try{
-			string successField = "success";
-			if(index < int.Parse(this.map["count"].ToString()) && (Hashtable)this.mapList[index] != null
-				&& "yes" == ((Hashtable)this.mapList[index])[successField].ToString()){
+			if(index < int.Parse(this.map["count"].ToString()) && this.mapList[index] != null
+				&& "yes" == this.mapList[index]["success"].ToString()){
 				return true;
 			}
 			else{
@@ -156,9 +154,9 @@ public class GameData {
 
 		try{
 			string smallUnlock = "smallUnlock_"+index+"_"+smallIndex;
-			if(index < int.Parse(this.map["count"].ToString()) && (Hashtable)this.mapList[index] != null
-				&& ((Hashtable)this.mapList[index])[smallUnlock] != null
-					&& "yes" == ((Hashtable)this.mapList[index])[smallUnlock].ToString()){
+			if(index < int.Parse(this.map["count"].ToString()) && this.mapList[index] != null
+				&& this.mapList[index][smallUnlock] != null
+					&& "yes" == this.mapList[index][smallUnlock].ToString()){
 				return true;
 			}
 			else{
@@ -173,9 +171,9 @@ public class GameData {
 	public float getSmallMapHighScore(){
 		try{
 			string highScoreField = "highScore_" + currentMapIndex + "_" + currentSmallMapIndex;
-			if(currentMapIndex < int.Parse(this.map["count"].ToString()) && (Hashtable)this.mapList[currentMapIndex] != null
-				&& ((Hashtable)this.mapList[currentMapIndex])[highScoreField] != null){
-				return float.Parse(((Hashtable)this.mapList[currentMapIndex])[highScoreField].ToString());
+			if(currentMapIndex < int.Parse(this.map["count"].ToString()) && this.mapList[currentMapIndex] != null
+				&& this.mapList[currentMapIndex][highScoreField] != null){
+				return float.Parse(this.mapList[currentMapIndex][highScoreField].ToString());
 			}
 			else{
 				return 0;
@@ -187,15 +185,13 @@ public class GameData {
 	}
 
 	public void saveMapUnlockData(int index){
-		string text = "map_"+index;
-		Hashtable hashtable = new Hashtable();
-		hashtable["unlock"] = "yes";
-		string text2 = "smallUnlock_" + index + "_" + 0;
-		hashtable[text2] = "yes";
+		string key = "map_"+index;
+		Hashtable mapData = new Hashtable();
+		mapData["unlock"] = "yes";
+		mapData["smallUnlock_" + index + "_" + 0] = "yes";
 
-		this.mapList.Add(hashtable);
-		string value = MiniJSON.jsonEncode(hashtable);
-		this.map[text] = value;
+		this.mapList.Add(mapData);
+		this.map[key] = MiniJSON.jsonEncode(mapData);
 		if (this.map["count"] == null || this.map["count"] == string.Empty) {
 			this.map["count"] = 1;
 		}
@@ -203,10 +199,9 @@ public class GameData {
 			this.map["count"] = int.Parse (this.map["count"].ToString()) + 1;
 		}
 		
-		string value2 = MiniJSON.jsonEncode(this.map);
-		SaveGame.SetString("map", value2);
+		SaveGame.SetString("map", MiniJSON.jsonEncode(this.map));
 		Dictionary<string, string> flurryParams = new Dictionary<string, string>();
-		flurryParams.Add("lvl", text);
+		flurryParams.Add("lvl", key);
 
 		FlurryAgent.Instance.logEvent("purchasedMap", flurryParams);
 	}
@@ -222,14 +217,9 @@ public class GameData {
 			}
 			mapList[currentMapIndex]["success"] = "yes";
 
-			string value = MiniJSON.jsonEncode(mapList[currentMapIndex]);
+			this.map["map_"+currentMapIndex] = MiniJSON.jsonEncode(mapList[currentMapIndex]);
 
-			string key = "map_"+currentMapIndex;
-		
-			this.map[key] = value;
-
-			string value2 = MiniJSON.jsonEncode(this.map);
-			SaveGame.SetString ("map", value2);
+			SaveGame.SetString ("map", MiniJSON.jsonEncode(this.map));
 		}
 	}
 
@@ -238,13 +228,9 @@ public class GameData {
 			string key = "smallUnlock_"+index+"_"+smallIndex;
 			mapList[index][key] = "yes";
 
-			string value = MiniJSON.jsonEncode(mapList[index]);
-
-			string key2 = "map_"+index;
-			this.map[key2] = value;
+			this.map["map_"+index] = MiniJSON.jsonEncode(mapList[index]);
 		
-			string value2 = MiniJSON.jsonEncode(this.map);
-			SaveGame.SetString ("map", value2);
+			SaveGame.SetString ("map", MiniJSON.jsonEncode(this.map));
 	}
 
 	public void saveSmallMapHighScoreData(int coin, float proportion){
@@ -254,39 +240,29 @@ public class GameData {
 		string key = "highScore_" + currentMapIndex + "_" + currentSmallMapIndex;
 		mapList[currentMapIndex][key] = proportion;
 		
-		string value = MiniJSON.jsonEncode(mapList[currentMapIndex]);
+		this.map["map_"+currentMapIndex] = MiniJSON.jsonEncode(mapList[currentMapIndex]);
 		
-		string key2 = "map_"+currentMapIndex;
-		this.map[key2] = value;
-		
-		string value2 = MiniJSON.jsonEncode(this.map);
-		SaveGame.SetString ("map", value2);
+		SaveGame.SetString ("map", MiniJSON.jsonEncode(this.map));
 	}
 
 	public int getVehiclePartsLevel(string tagName){
-		string value = null;
 		if (vehicleList [currentVehicleIndex][tagName] != null) {
-			value = vehicleList [currentVehicleIndex][tagName].ToString ();
-			return int.Parse (value);
+			return int.Parse (vehicleList [currentVehicleIndex][tagName].ToString ());
 						
 		}
 		return 0;
 	}
 
 	public int getVehiclePartsPngLevel(string tagName){
-		string value = null;
 		if (vehicleList [currentVehicleIndex][tagName+"_png"] != null) {
-			value = vehicleList [currentVehicleIndex][tagName+"_png"].ToString ();
-			return int.Parse (value);
+			return int.Parse (vehicleList [currentVehicleIndex][tagName+"_png"].ToString ());
 		}
 		return 0;
 	}
 
 	public int getVehicleLevel(){
-		string value = null;
 		if (vehicleList.Count>0 && vehicleList [currentVehicleIndex]["body"] != null) {
-			value = vehicleList [currentVehicleIndex]["body"].ToString ();
-			return int.Parse (value);
+			return int.Parse (vehicleList [currentVehicleIndex]["body"].ToString ());
 		}
 		return 0;
 	}
@@ -313,15 +289,11 @@ public class GameData {
 		vehicleList[currentVehicleIndex][tagName] = level;
 		vehicleList [currentVehicleIndex][tagName+"_png"] = pngLevel;
 	
-		string value = MiniJSON.jsonEncode(vehicleList[currentVehicleIndex]);
+		vehicleTable["vehicle_"+currentVehicleIndex] = MiniJSON.jsonEncode(vehicleList[currentVehicleIndex]);
+		string vehiclesJson = MiniJSON.jsonEncode(vehicleTable);
+		Debug.Log(vehiclesJson);
 
-		string text = "vehicle_"+currentVehicleIndex;
-
-		vehicleTable[text] = value;
-		string value2 = MiniJSON.jsonEncode(vehicleTable);
-		Debug.Log(value2);
-
-		SaveGame.SetString ("vehicles", value2);
+		SaveGame.SetString ("vehicles", vehiclesJson);
 
 	}
 
@@ -341,18 +313,15 @@ public class GameData {
 		this.coin = coin;
 		vehicleList [currentVehicleIndex]["lock"] = "no";
 
-		string value = MiniJSON.jsonEncode (vehicleList [currentVehicleIndex]);
+		string key = "vehicle_" + currentVehicleIndex;
 
+		vehicleTable [key] = MiniJSON.jsonEncode (vehicleList [currentVehicleIndex]);
+		string vehiclesJson = MiniJSON.jsonEncode (vehicleTable);
+		Debug.Log (vehiclesJson);
 
-		string text = "vehicle_" + currentVehicleIndex;
-
-		vehicleTable [text] = value;
-		string value2 = MiniJSON.jsonEncode (vehicleTable);
-		Debug.Log (value2);
-
-		SaveGame.SetString ("vehicles", value2);
+		SaveGame.SetString ("vehicles", vehiclesJson);
 		Dictionary<string, string> flurryParams = new Dictionary<string, string>();
-		flurryParams.Add("car", text);
+		flurryParams.Add("car", key);
 		
 		FlurryAgent.Instance.logEvent("purchasedCar", flurryParams);
 	}
@@ -381,27 +350,23 @@ public class GameData {
 		}
 		
 		SaveGame.SetInt ("coin", 2000);
-		coin = coin;
 		this.vehicleTable["count"] = 10;
 		
-		string value = MiniJSON.jsonEncode(vehicleTable);
-		Debug.Log(value);
+		string vehiclesJson = MiniJSON.jsonEncode(vehicleTable);
+		Debug.Log(vehiclesJson);
 		
-		SaveGame.SetString ("vehicles", value);
+		SaveGame.SetString ("vehicles", vehiclesJson);
 		
 		SaveGame.SetString ("map", string.Empty);
 		
-		Hashtable hashtable = new Hashtable();
-		hashtable["unlock"] = "yes";
-		string text2 = "smallUnlock_0_0";
-		hashtable[text2] = "yes";
+		Hashtable mapData = new Hashtable();
+		mapData["unlock"] = "yes";
+		mapData["smallUnlock_0_0"] = "yes";
 		
-		string value3 = MiniJSON.jsonEncode(hashtable);
-		this.map["map_0"] = value3;
+		this.map["map_0"] = MiniJSON.jsonEncode(mapData);
 		this.map["count"] = 1;
 		
-		string value2 = MiniJSON.jsonEncode(this.map);
-		SaveGame.SetString ("map", value2);
+		SaveGame.SetString ("map", MiniJSON.jsonEncode(this.map));
 
 		SaveGame.SetString ("sound", "on");
 		SaveGame.SetString ("isSaveFirst", "yes");
