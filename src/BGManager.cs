@@ -17,8 +17,8 @@ public class BGManager : MonoBehaviour {
 		}
 	}
 	
-	public void setMoving(bool shoulda){
-		shouldMove = shoulda;
+	public void setMoving(bool moving){
+		shouldMove = moving;
 	}
 	// Update is called once per frame
 	void Update () {

@@ -14,7 +14,7 @@ public class Camera_follow : MonoBehaviour {
 	private float minCameraX ;
 	private float cameraOffsetX=24f;
 	private float lastY;
-	private bool isRunTooHight;
+	private bool isRunTooHigh;
 	void Start () {
 		GameObject c1 = GameObject.Find("Main Camera");
 		if(c1 != null){
@@ -52,22 +52,22 @@ public class Camera_follow : MonoBehaviour {
 			calcPosition.y = (bodyTransform.position.y > minCameraY) ? (calcScale-24f) : minCameraY;
 			if(null != JudgmentVehicleFlying.instance){
 				if(JudgmentVehicleFlying.instance.isFlying()){
-					// Dropping while flying triggers the frightened face once. isRunTooHight
+					// Dropping while flying triggers the frightened face once. isRunTooHigh
 					// remembers to cancel it after landing.
 					if(lastY > bodyTransform.position.y){
 						if(!ExpressionsManager.instance.isExpressionsing){
 							ExpressionsManager.instance.setExpressions(ExpressionsType.FRIGHTENED);
-							isRunTooHight = true;
+							isRunTooHigh = true;
 						}
 					}
 				}
 			}
 			if(null != JudgmentVehicleFlying.instance){
-				if(isRunTooHight){
+				if(isRunTooHigh){
 					if(!JudgmentVehicleFlying.instance.isFlying()){
 						if(!ExpressionsManager.instance.isCancelExpressionsing){
 							ExpressionsManager.instance.CancelExpressions(0);
-							isRunTooHight = false;
+							isRunTooHigh = false;
 						}
 					}
 

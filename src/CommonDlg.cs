@@ -89,9 +89,9 @@ public class CommonDlg : MonoBehaviour {
 			okBtnButton.buttonPressedSprite = "ok_up";
 			okBtnButton.ButtonPressedEvent += onClickOkBtn;
 
-			GameObject cacncelBtn = (GameObject) Instantiate(btnObj);
-			tk2dSprite cancelBtnSprite = cacncelBtn.GetComponent<tk2dSprite>();
-			tk2dButton cancelBtnButton = cacncelBtn.GetComponent<tk2dButton>();
+			GameObject cancelBtn = (GameObject) Instantiate(btnObj);
+			tk2dSprite cancelBtnSprite = cancelBtn.GetComponent<tk2dSprite>();
+			tk2dButton cancelBtnButton = cancelBtn.GetComponent<tk2dButton>();
 
 			cancelBtnSprite.spriteId = cancelBtnSprite.GetSpriteIdByName("no_up");
 			cancelBtnSprite.transform.parent = gameObject.transform;

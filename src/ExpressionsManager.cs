@@ -9,7 +9,7 @@ public class ExpressionsManager : MonoBehaviour {
 	public bool isCancelExpressionsing;
 	public Transform carTransform;
 	public bool isFinish;
-	ExpressionsType laseType;
+	ExpressionsType lastType;
 
 	private float noExpressionsTime = 0;
 
@@ -111,7 +111,7 @@ public class ExpressionsManager : MonoBehaviour {
 		hashTable.Add ("oncompleteparams", time);
 
 		iTween.ScaleTo (sp.gameObject, hashTable);
-		laseType = type;
+		lastType = type;
 	}
 
 	public void CancelExpressions(int time){

@@ -326,7 +326,7 @@ public class GameData {
 		FlurryAgent.Instance.logEvent("purchasedCar", flurryParams);
 	}
 
-	public void saveSoundOdOff(bool soundOff){
+	public void saveSoundOnOff(bool soundOff){
 		this.soundOff = soundOff;
 		if (soundOff) {
 			SaveGame.SetString ("sound", "off");

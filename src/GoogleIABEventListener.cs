@@ -51,13 +51,13 @@ public class GoogleIABEventListener : MonoBehaviour
 
 
 		if(purchases.Count > 0){
-			string[] str = new string[purchases.Count];
-			int idex = 0;
+			string[] productIds = new string[purchases.Count];
+			int index = 0;
 			foreach(GooglePurchase item in purchases){
-				str[idex] = item.productId;
-				idex++;
+				productIds[index] = item.productId;
+				index++;
 			}
-			GoogleIAB.consumeProducts(str);
+			GoogleIAB.consumeProducts(productIds);
 		}
 		else{
 			LoadingMask.instance.hide();

@@ -7,7 +7,7 @@ public class InitData : MonoBehaviour {
     /// scenes.
     /// </summary>
     static bool done = false;
-    public static bool isAlerQuit = false;
+    public static bool isAlertQuit = false;
 	
 	void Start () {
 
@@ -15,7 +15,7 @@ public class InitData : MonoBehaviour {
 	}
 	
 	void Update () {
-        if (Input.GetKeyDown(KeyCode.Escape) && !isAlerQuit)
+        if (Input.GetKeyDown(KeyCode.Escape) && !isAlertQuit)
         {
             GameObject obj = Resources.Load("Objects&Prefabs/UI/QuitDlg") as GameObject;
             GameObject quitDlg = Instantiate(obj) as GameObject;

@@ -7,7 +7,7 @@ public class QuitDlg : MonoBehaviour
 	void Start ()
 	{
 		// Shared flag that is true while this dialog is open; destroyThis clears it.
-		InitData.isAlerQuit = true;
+		InitData.isAlertQuit = true;
 	}
 	
 	// Update is called once per frame
@@ -23,7 +23,7 @@ public class QuitDlg : MonoBehaviour
 	
 	void destroyThis()
 	{
-		InitData.isAlerQuit = false;
+		InitData.isAlertQuit = false;
 		Destroy(this.gameObject);
 	}
 }

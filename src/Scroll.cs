@@ -568,8 +568,8 @@ public class Scroll : MonoBehaviour {
         iTween.ValueTo(gameObject, action);
     }
 
-    private void UpdateFloatTo(float ttt){
-        Move(ttt - pos);
+    private void UpdateFloatTo(float value){
+        Move(value - pos);
     }
 
     private void Divert() {

@@ -35,10 +35,10 @@ public class SelectMapItem : MonoBehaviour {
 
 	public void setData(string name, int cost, string spriteID, int index) {
 		// All three button states use the same sprite.
-		tk2dButton butt= bg.gameObject.GetComponent<tk2dButton>();
-		butt.buttonUpSprite = spriteID;
-		butt.buttonDownSprite = spriteID;
-		butt.buttonPressedSprite = spriteID;
+		tk2dButton button= bg.gameObject.GetComponent<tk2dButton>();
+		button.buttonUpSprite = spriteID;
+		button.buttonDownSprite = spriteID;
+		button.buttonPressedSprite = spriteID;
 
 		mapName.text = name;
 		mapName.Commit ();
@@ -70,8 +70,8 @@ public class SelectMapItem : MonoBehaviour {
 		if (scroll.isDiverting) {
 			return;
 		}
-		SelectMapManager managet = transform.parent.gameObject.GetComponent<SelectMapManager> ();
-		managet.selectMap ();
+		SelectMapManager manager = transform.parent.gameObject.GetComponent<SelectMapManager> ();
+		manager.selectMap ();
 	}
 
 }

@@ -58,22 +58,22 @@ public class SimpleUtilty : MonoBehaviour {
 	{
 		// Groups digits in threes from the right; the leading partial group is the remainder, e.g.
 		// "1234567" gives "1", then "234" and "567", as "1,234,567".
-		int num = coinString.Length/3;
-		int linght = coinString.Length%3;
+		int groupCount = coinString.Length/3;
+		int firstGroupLength = coinString.Length%3;
 		
-		string retStr = coinString.Substring(0,linght);
+		string retStr = coinString.Substring(0,firstGroupLength);
 		
-		for(int i = 1;i <= num;i++)
+		for(int i = 1;i <= groupCount;i++)
 		{
 			// The comma is skipped only before the first group, so a length divisible by three
 			// gets no leading comma.
 			if(""!=retStr && null != retStr)
 			{
-				retStr = retStr+","+ coinString.Substring((i-1)*3+linght,3);
+				retStr = retStr+","+ coinString.Substring((i-1)*3+firstGroupLength,3);
 			}
 			else
 			{
-				retStr = retStr + coinString.Substring((i-1)*3+linght,3);
+				retStr = retStr + coinString.Substring((i-1)*3+firstGroupLength,3);
 			}
 		}
 		return retStr;

@@ -12,7 +12,7 @@ public class SoundManager :MonoBehaviour{
 
 	private AudioSource curBgMusic;
 
-	private static SoundManager _grageInstance = null;
+	private static SoundManager _garageInstance = null;
 	private static SoundManager _gameInstance = null;
 	/// <summary>
 	/// Keeps one manager per prefab: "Garage" and "Game". Any other name returns the garage
@@ -22,13 +22,13 @@ public class SoundManager :MonoBehaviour{
 	{
 		if("Garage" == name)
 		{
-		if(!_grageInstance)
+		if(!_garageInstance)
 		{
 			GameObject soundManager = (GameObject)Resources.Load("Audio/GarageSoundManager");
 			GameObject temp = (GameObject)GameObject.Instantiate(soundManager);
-			_grageInstance = temp.GetComponent<SoundManager>();
+			_garageInstance = temp.GetComponent<SoundManager>();
 		}
-		return _grageInstance;
+		return _garageInstance;
 	
 		}
 
@@ -44,7 +44,7 @@ public class SoundManager :MonoBehaviour{
 			
 		}
 		
-		return _grageInstance;
+		return _garageInstance;
 	}
 
 	public void Start()

@@ -33,7 +33,7 @@ public class SoundOnOff : MonoBehaviour {
 	{
 		onBtn.SetActive(false);
 		offBtn.SetActive(true);
-		GameData.instance.saveSoundOdOff(true);
+		GameData.instance.saveSoundOnOff(true);
 		SoundManager.getInstance("Garage").stopMusic(SoundManager.Music.menu_in_game);
 	}
 	
@@ -41,7 +41,7 @@ public class SoundOnOff : MonoBehaviour {
 	{
 		offBtn.SetActive(false);
 		onBtn.SetActive(true);
-		GameData.instance.saveSoundOdOff(false);
+		GameData.instance.saveSoundOnOff(false);
 		SoundManager.getInstance("Garage").playMusic(SoundManager.Music.menu_in_game);
 	}
 }

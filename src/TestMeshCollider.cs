@@ -28,8 +28,8 @@ public class TestMeshCollider : MonoBehaviour
             // The wave is 8 times a sum of five sines, so y2 stays roughly within 200 ±
             // 8*(1+10/π), about 167 to 233.
             float y2 = high + k[0] * (Mathf.Sin(x) + Mathf.Sin(x * k[1]) / 3.1415926F + Mathf.Sin(x * k[2]) * 2 / 3.1415926F + Mathf.Sin(x * k[3]) * 3 / 3.1415926F + Mathf.Sin(x * k[4]) * 4 / 3.1415926F);
-            Vector3 vmy = new Vector3(x, y, 0);
-            Vector3 vmy2 = new Vector3(x2, y2, 0);
+            Vector3 bottom = new Vector3(x, y, 0);
+            Vector3 top = new Vector3(x2, y2, 0);
             // The first column has no left neighbour, so quads start at i = 1; 999 quads give 5994
             // indices.
             if (i > 0)
@@ -42,8 +42,8 @@ public class TestMeshCollider : MonoBehaviour
                 Array t = new Array(new[] { vl, vl + 1, vl + 3, vl, vl + 3, vl + 2 });
                 ts = ts.Concat(t,new object[]{});
             }
-            vs.Push(vmy);
-            vs.Push(vmy2);
+            vs.Push(bottom);
+            vs.Push(top);
             // U runs 0 to 0.999 along the strip; V is 0 at the bottom and 1 at the top.
             us.Push(new Vector2(UnityBuiltins.parseFloat(i) / 1000, 0));
             us.Push(new Vector2(UnityBuiltins.parseFloat(i) / 1000, 1));

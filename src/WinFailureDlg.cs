@@ -11,7 +11,7 @@ public class WinFailureDlg:MonoBehaviour
 	public Transform vehiclePlace;
 	public tk2dSprite expressionSprite;
 	public GameObject shareReplay;
-	private AdMobPlugin pluginDoc;
+	private AdMobPlugin adMobPlugin;
 
 	public WinFailureDlg ()
 	{
@@ -21,13 +21,13 @@ public class WinFailureDlg:MonoBehaviour
 
 		shareReplay.SetActive (false);		
 		GameObject plugin = GameObject.Find ("AdMobPlugin");
-		pluginDoc = plugin.GetComponent<AdMobPlugin> ();
+		adMobPlugin = plugin.GetComponent<AdMobPlugin> ();
 
 	
 		// While guide 13 is pending, the ad is not shown. Repair completes that guide.
 		if (!GameData.instance.isNeedGuide (13)) {
-			pluginDoc.startRefresh ();
-			pluginDoc.Show ();
+			adMobPlugin.startRefresh ();
+			adMobPlugin.Show ();
 		}
 		
 	}
@@ -36,7 +36,7 @@ public class WinFailureDlg:MonoBehaviour
 
 	}
 	
-	public void init (int gotCoin, int allCoin, float hightScoreProportion, float vehicleProportion, bool isWin)
+	public void init (int gotCoin, int allCoin, float highScoreProportion, float vehicleProportion, bool isWin)
 	{
 		
 
@@ -56,7 +56,7 @@ public class WinFailureDlg:MonoBehaviour
 		
 		// Maps a proportion in 0..1 onto -flag.x..+flag.x. For example, with flag.x = 200, a
 		// proportion of 0.75 gives 100 and a proportion of 0.5 gives 0.
-		beforeHightPlace.localPosition = new Vector3 (flag.localPosition.x * (2 * hightScoreProportion - 1),
+		beforeHightPlace.localPosition = new Vector3 (flag.localPosition.x * (2 * highScoreProportion - 1),
                                                     beforeHightPlace.localPosition.y,
                                                     beforeHightPlace.localPosition.z); 
 		vehiclePlace.localPosition = new Vector3 (flag.localPosition.x * (2 * vehicleProportion - 1),
@@ -70,7 +70,7 @@ public class WinFailureDlg:MonoBehaviour
 
 	private void replay ()
 	{
-		pluginDoc.Hide ();
+		adMobPlugin.Hide ();
 		int mapIndex = GameData.instance.currentMapIndex;
 		int smallMapIndex = GameData.instance.currentSmallMapIndex;
 		
@@ -84,7 +84,7 @@ public class WinFailureDlg:MonoBehaviour
 	}
 	private void item ()
 	{
-		pluginDoc.Hide ();
+		adMobPlugin.Hide ();
 		Debug.Log ("item");
 		
 		if(!GameData.instance.soundOff){
@@ -101,7 +101,7 @@ public class WinFailureDlg:MonoBehaviour
 
 	private void next ()
 	{
-		pluginDoc.Hide ();
+		adMobPlugin.Hide ();
 		Debug.Log ("next");
 		
 		// Each map has small-map indices 0 to 3, and index 3 moves on to the next map.
@@ -142,7 +142,7 @@ public class WinFailureDlg:MonoBehaviour
 	}
 	private void repair ()
 	{
-		pluginDoc.Hide ();
+		adMobPlugin.Hide ();
 		Debug.Log ("repair");
 		
 		if(GameData.instance.isNeedGuide(13)){

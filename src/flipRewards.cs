@@ -59,8 +59,8 @@ public class flipRewards : MonoBehaviour {
 			// early by an older timer.
 			CancelInvoke("hide");
 			string name = "flip_" + coins;
-			int _id = rewardSprite.Collection.GetSpriteIdByName(name);
-			rewardSprite.SetSprite(_id);
+			int spriteId = rewardSprite.Collection.GetSpriteIdByName(name);
+			rewardSprite.SetSprite(spriteId);
 			transform.localPosition = new Vector3(0,0,5);
 			showing = true;
 			Invoke("hide", 2);

@@ -38,7 +38,7 @@ public abstract class GameTest : IDisposable
 		foreach (var (type, field) in new[] { (typeof(GameData), "_instance"), (typeof(Definations), "_instance"),
 			(typeof(StartUpManager), "_instance"), (typeof(InitData), "done") })
 			type.GetField(field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, field == "done" ? false : null);
-		InitData.isAlerQuit = false;
+		InitData.isAlertQuit = false;
 		Time.timeScale = 1;
 		FlurryAgent.Instance = new FlurryAgent();
 		Everyplay.SharedInstance = new Everyplay();

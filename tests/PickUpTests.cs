@@ -103,7 +103,7 @@ public class PickUpTests : GameTest
 		Assert.Equal(fuel - 1f / car.fuelCapacity, car.fuelPercentage(), 5);
 		Assert.False(Playing("pickup_item"));
 
-		data.saveSoundOdOff(true);
+		data.saveSoundOnOff(true);
 		Race();
 		Play("touch n2o");
 		Assert.Equal(55, car.rigidbody.velocity.x);

@@ -21,7 +21,7 @@ public class StartUpTests : GameTest
 		Assert.All(Definations.instance.mapList, m => Assert.Equal(4, m.smallMapList.Count));
 
 		data.addCoin(150);
-		data.saveSoundOdOff(true);
+		data.saveSoundOnOff(true);
 		Restart();
 		Load("Main");
 		Assert.Equal(2150, data.coin);
