@@ -41,7 +41,7 @@ public class AnimationScript : MonoBehaviour
             SaveGame.SetString("isNewPlayer", "no");
 
             Globe.loadName = "Garage";
-            Application.LoadLevel("Loading"); ;
+            Application.LoadLevel("Loading");
         }
     }
 }

@@ -35,8 +35,7 @@ public class DeviceFrameCamera : MonoBehaviour
 
     public virtual void Start()
     {
-        bool val = true;
-        if (startDestroy == val)
+        if (startDestroy)
             Destroy(this);
     }
 

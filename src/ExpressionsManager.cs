@@ -34,7 +34,6 @@ public class ExpressionsManager : MonoBehaviour {
 		sp.transform.localRotation = new Quaternion (0,0,0,0);
 		sp.transform.localScale = new Vector3 (0,0,0);
 
-		int guideLevel = GameData.instance.guideStepIndex;
 		if (GameData.instance.isNeedGuide(10)) {
 			GuideManager.getInstance().guide(10);
 		}

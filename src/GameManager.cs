@@ -38,8 +38,7 @@ public class GameManager : MonoBehaviour {
 
 	public static int rewardAmount () {
 		// Distance covered, truncated. For example, begin 0 and end 123.7 gives 123.
-		int reward = (int)(raceEndX - raceBeginX);
-		return reward;
+		return (int)(raceEndX - raceBeginX);
 	}
 
 	public static int goldAtRaceBeginning () {

@@ -7,8 +7,8 @@ public class MidBGScrolling : MonoBehaviour {
 	
 	void Start () {
 		
-		MeshFilter mf = (MeshFilter)base.gameObject.AddComponent("MeshFilter");
-		MeshRenderer meshr =  (MeshRenderer)base.gameObject.AddComponent("MeshRenderer");
+		MeshFilter mf = (MeshFilter)gameObject.AddComponent("MeshFilter");
+		MeshRenderer meshr =  (MeshRenderer)gameObject.AddComponent("MeshRenderer");
 		m = new Mesh();
 		// m must exist first because this writes its vertices. Vertices must also be set before
 		// triangles index them.

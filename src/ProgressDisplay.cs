@@ -25,7 +25,7 @@ public class ProgressDisplay : MonoBehaviour {
 	void displayProgress(){
 		// Progress is distance from the start divided by race length. For example, start 0, length
 		// 1000 and vehicle at 250 gives 0.25 of the bar.
-		displayCurrentXProportion = ((float)(vehicle.transform.position.x) - raceBeginX)/raceLength;
+		displayCurrentXProportion = (vehicle.transform.position.x - raceBeginX)/raceLength;
 		displayCurrentX = displayBeginX + displayCurrentXProportion * displayLength;
 		// Clamped only at 10 past the end icon; moving behind the start is not clamped.
 		if(displayCurrentX > displayBeginX+displayLength+10f){
@@ -45,7 +45,7 @@ public class ProgressDisplay : MonoBehaviour {
 	/// Must run while the vehicle is at its spawn point. Until then Update draws nothing.
 	/// </summary>
 	public void calcRaceLength (){
-		raceLength = (float)(endingPoint.transform.position.x - vehicle.transform.position.x);
+		raceLength = endingPoint.transform.position.x - vehicle.transform.position.x;
 		raceBeginX = vehicle.transform.position.x;
 		displayBeginX = vehicleIcon.transform.localPosition.x;
 		displayLength = endingIcon.transform.localPosition.x - displayBeginX;

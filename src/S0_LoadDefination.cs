@@ -16,7 +16,7 @@ public class S0_LoadDefination : Task
 			this.complete();
 			return;
 		}
-		TextAsset textAsset = (UnityEngine.Object)Resources.Load("StaticDef", typeof(TextAsset)) as TextAsset;
+		TextAsset textAsset = Resources.Load("StaticDef", typeof(TextAsset)) as TextAsset;
 		Definations.instance.setDefinationString(textAsset.text);
 		this.complete();
 	}

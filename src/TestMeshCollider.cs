@@ -23,19 +23,16 @@ public class TestMeshCollider : MonoBehaviour
         {
             float x = UnityBuiltins.parseFloat(i) * dis;
             float y = 0;
-            float x2 = x;
             float[] k = {8, 1500, 5000, 7500, 10000 };
             // The wave is 8 times a sum of five sines, so y2 stays roughly within 200 ±
             // 8*(1+10/π), about 167 to 233.
             float y2 = high + k[0] * (Mathf.Sin(x) + Mathf.Sin(x * k[1]) / 3.1415926F + Mathf.Sin(x * k[2]) * 2 / 3.1415926F + Mathf.Sin(x * k[3]) * 3 / 3.1415926F + Mathf.Sin(x * k[4]) * 4 / 3.1415926F);
             Vector3 bottom = new Vector3(x, y, 0);
-            Vector3 top = new Vector3(x2, y2, 0);
+            Vector3 top = new Vector3(x, y2, 0);
             // The first column has no left neighbour, so quads start at i = 1; 999 quads give 5994
             // indices.
             if (i > 0)
             {
-                Vector3 v1 = (Vector3)(vs[2 * i - 1]);
-                Vector3 v2 = (Vector3)(vs[2 * i - 2]);
                 // Vertex 2i is the bottom and 2i+1 the top of column i; each quad joins columns
                 // i-1 and i as two triangles.
                 int vl = i * 2 - 2;
