@@ -1,8 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// All Unity callbacks here have empty bodies.
-/// </summary>
 public class EffectScriptSample : NcEffectBehaviour
 {		
 	void Awake()

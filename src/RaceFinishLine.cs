@@ -1,8 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// Has no behaviour; both Unity callbacks are empty.
-/// </summary>
 public class RaceFinishLine : MonoBehaviour
 {
 	void Start ()
